@@ -1,0 +1,77 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace DevX85
+{
+    class ASCompiler : Compiler
+    {
+        public override bool Compile(string asmfile, string OutputhPath, string TempPath,string args)
+        {
+            if (!File.Exists(asmfile))
+            {
+                addMessage(null, -1, asmfile + " neexistuje. Zkontrolujete nastavení projektu.", true);
+                return false;
+            }
+            string fn = Path.GetFileName(asmfile);
+            string tmpfile = Path.Combine(TempPath, Path.ChangeExtension(fn, ".p"));
+            string finalfile = Path.Combine(OutputhPath, Path.ChangeExtension(fn, ".bin"));
+            ProcessStartInfo si = new ProcessStartInfo();
+            si.Arguments = "\"" + fn + "\" -g -L -o \"" + tmpfile + "\" -i \"" + Path.GetDirectoryName(asmfile) + "\" -cpu 8080 " + args;
+            si.WorkingDirectory = Path.GetDirectoryName(asmfile);
+            si.FileName = Globals.getToolsDir() + "asw.exe";
+            si.RedirectStandardError = true;
+            si.UseShellExecute = false;
+            Process p = Process.Start(si);
+            // Standard error is drained before waiting for exit, so a full pipe cannot block the
+            // assembler.
+            while (!p.StandardError.EndOfStream)
+            {
+                string line = p.StandardError.ReadLine();
+                if (line == null)
+                    break;
+                if (line.StartsWith("> > >"))
+                {
+                    // Backspaces and the erase-to-end-of-line escape code are stripped first, so
+                    // the cleaned string is what gets sliced into file name and line number.
+                    string s = line.Replace("\b", string.Empty).Replace("\u001B[K", string.Empty);
+                    int ix = s.IndexOf('(');
+                    if (ix != -1)
+                    {
+                        // The source name runs from after the five-character marker up to the
+                        // opening parenthesis; the number between the parentheses is the line.
+                        string src = s.Substring(5, ix - 5);
+                        int pos = int.Parse(s.Substring(ix + 1, s.IndexOf(')') - ix - 1));
+                        // These offsets are searched in the raw line but used on the cleaned
+                        // string, so they only line up when nothing was removed before them.
+                        int error = line.IndexOf("error:");
+                        int warning = line.IndexOf("warning:");
+                        string text = "";
+                        if (error != -1)
+                            text = s.Substring(error + 6);
+                        else if (warning != -1)
+                            text = s.Substring(warning + 8);
+                        addMessage(src, pos, text.Trim(), error != -1);
+                    }
+                }
+
+            }
+            p.WaitForExit();
+            // The ROM image is built only after a zero exit code, and true is returned without
+            // checking how p2bin exited.
+            if (p.ExitCode == 0)     // Build rom
+            {
+                si = new ProcessStartInfo();
+                si.Arguments = "\"" + tmpfile + "\" \"" + finalfile + "\" -l 0 -r $-$  ";
+                si.WorkingDirectory = Path.GetDirectoryName(asmfile);
+                si.FileName = Globals.getToolsDir() + "p2bin.exe";
+                p = Process.Start(si);
+                p.WaitForExit();
+                return true;
+            }
+            return false;
+        }
+
+       
+    }
+}
