@@ -1551,6 +1551,7 @@ namespace DevX85
         this.addNewToolStripMenuItem,
         this.toolStripMenuItem6,
         this.setupToolStripMenuItem,
+        this.gitInitToolStripMenuItem,
         this.toolStripMenuItem2,
         this.closeToolStripMenuItem});
       this.souborToolStripMenuItem.ForeColor = Color.Black;

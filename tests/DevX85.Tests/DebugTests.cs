@@ -1,0 +1,141 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using dePMD85;
+using FastColoredTextBoxNS;
+using Xunit;
+
+namespace DevX85.Tests
+{
+    /// <summary>
+    /// Job 11: Přeložit a spustit (F5) on a copy of the Program template, with the emulator
+    /// stand-in in as/; breakpoints are F9 bookmarks in main.asm.
+    /// </summary>
+    public class DebugTests
+    {
+        static void Until(Func<bool> done)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(sw.ElapsedMilliseconds < 20000, "emulátor neodpověděl");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        static void Menu(MainForm f, string item)
+        {
+            Ide.Field<ToolStripMenuItem>(f, item).PerformClick();
+        }
+
+        // Waits for the pause that highlights the 0-based line.
+        static void Paused(AsmEditor ed, int line)
+        {
+            Until(() => Ide.Field<int>(ed, "oldHighlightedLine") == line);
+        }
+
+        static void Edit(CPUpanel cpu, string box, string text)
+        {
+            TextBox tb = Ide.Field<TextBox>(cpu, box);
+            tb.Text = text;
+            Ide.Call(cpu, "hexBox_Leave", tb, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void BreakpointStepsRunEditsAndStop()
+        {
+            using (MainForm f = Ide.Open(out string project))
+            try
+            {
+                var ed = (AsmEditor)Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+                CPUpanel cpu = Ide.Field<CPUpanel>(f, "cpuPanel");
+                ed.fctb.Selection.Start = new Place(0, 7);
+                Menu(f, "breakpointToolStripMenuItem");        // F9 on "loop: call store"
+                Menu(f, "přeložitASpustitToolStripMenuItem");  // F5
+                Paused(ed, 7);
+                Assert.True(Ide.Field<Panel>(f, "debugPanel").Visible);
+                Assert.True(ed.fctb.ReadOnly);
+                Assert.Equal("#0008", Ide.Field<TextBox>(cpu, "hexBoxPC").Text);
+                Assert.Equal("#0A00", Ide.Field<TextBox>(cpu, "hexBoxBC").Text);
+                Assert.Equal("#0013", Ide.Field<TextBox>(cpu, "hexBoxHL").Text);
+                Assert.Equal("#003D", Ide.Field<TextBox>(cpu, "hexBoxSP").Text);
+
+                Menu(f, "stepOverToolStripMenuItem");          // F10 over the call
+                Paused(ed, 8);
+                Assert.Equal(0x0B, Globals.debugger.cpu.PC);
+                Assert.Equal(0x3D, Globals.debugger.cpu.SP);
+                Assert.Equal(0x0A, Globals.debugger.ram[0x13]);
+
+                Menu(f, "krokEmulaceToolStripMenuItem");       // F11: inx h
+                Paused(ed, 9);
+                Assert.Equal(0x14, Globals.debugger.cpu.HL);
+
+                ed.fctb.Selection.Start = new Place(0, 7);
+                Menu(f, "breakpointToolStripMenuItem");        // F9 again removes it
+                Ide.Call(f, "runButton_Click", null, EventArgs.Empty);
+                Paused(ed, 11);                                // hlt
+                Assert.Equal(0x10, Globals.debugger.cpu.PC);
+                Assert.Equal(0, Globals.debugger.cpu.BC);
+                Assert.Equal(new byte[] { 10, 9, 8, 7, 6, 5, 4, 3, 2, 1 }, Enumerable.Range(0x13, 10).Select(a => Globals.debugger.ram[a]));
+
+                // PC, BC and the byte at 000C (DCR B → DCR C) edited in the panel.
+                Edit(cpu, "hexBoxPC", "#000C");
+                Edit(cpu, "hexBoxBC", "#0101");
+                cpu.hexEdit.setAddress(0x0C);
+                Ide.Call(cpu.hexEdit, "OnKeyPress", new KeyPressEventArgs('0'));
+                Ide.Call(cpu.hexEdit, "OnKeyPress", new KeyPressEventArgs('d'));
+                Menu(f, "krokEmulaceToolStripMenuItem");
+                Paused(ed, 10);
+                Assert.Equal(0x0D, Globals.debugger.cpu.PC);
+                Assert.Equal(0x0100, Globals.debugger.cpu.BC);
+                Assert.Equal(0x40, Globals.debugger.cpu.PSW & 0x40);
+                Assert.Equal(0x0D, Globals.debugger.ram[0x0C]);
+
+                Ide.Call(f, "stopButton_Click", null, EventArgs.Empty);
+                Until(() => !ed.fctb.ReadOnly);
+                Assert.Null(Globals.debugger);
+                Assert.False(Ide.Field<Panel>(f, "debugPanel").Visible);
+            }
+            finally
+            {
+                if (Globals.debugger != null) // a failed run must not leave its session to the next test
+                {
+                    Globals.debugger.subscriber = null;
+                    Globals.debugger.stop();
+                    Globals.debugger = null;
+                }
+            }
+        }
+
+        [Fact]
+        public void MapFileGoesBothWaysAcrossAnInclude()
+        {
+            using (MainForm f = Ide.Open(out string project))
+            {
+                string src = Globals.project.SourcePath, main = Path.Combine(src, "main.asm"), inc = Path.Combine(src, "lib", "sub.inc");
+                Directory.CreateDirectory(Path.GetDirectoryName(inc));
+                File.WriteAllText(inc, "        nop\nsub:    mvi a,1\n        ret\n");
+                File.WriteAllText(main, File.ReadAllText(main).Replace("stack:", "stack:\n        include \"lib/sub.inc\""));
+                Menu(f, "přeložitToolStripMenuItem");
+
+                var map = new MapFile();
+                map.open(Globals.project.MapFilePath);
+                Assert.Equal(0x08, map.getAddress(main, 8));
+                Assert.Equal(-1, map.getAddress(main, 13));
+                Assert.Equal(0x3E, map.getAddress(inc.ToUpper(), 2));
+                map.getSource(0x3E, out string file, out int line);
+                Assert.Equal(inc, file);
+                Assert.Equal(2, line);
+                map.getSource(0x11, out file, out line);
+                Assert.Equal(main, file);
+                Assert.Equal(15, line);
+                map.getSource(0x100, out file, out line);
+                Assert.Equal(-1, line);
+            }
+        }
+    }
+}

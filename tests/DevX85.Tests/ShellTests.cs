@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevX85.Properties;
+using Microsoft.Win32;
+using Xunit;
+
+namespace DevX85.Tests
+{
+    public class ShellTests
+    {
+        [Fact]
+        public void CreateFromTemplateOpensTheProjectWithItsTree()
+        {
+            using (MainForm f = Ide.Start())
+            {
+                Configurator c = (Configurator)Application.OpenForms.OfType<Configurator>().First();
+                string dir = Path.Combine(Path.GetTempPath(), "devx85-" + Guid.NewGuid().ToString("N"));
+                Ide.Field<TextBox>(c, "textBoxPath").Text = dir;
+                Ide.Field<TextBox>(c, "textBoxProject").Text = "Demo";
+                Ide.Field<ListView>(c, "listView").Items[0].Selected = true;
+                Ide.Call(c, "buttonCreate_Click", null, EventArgs.Empty);
+
+                Assert.Equal("Demo.x85", Globals.project.FileName);
+                Assert.True(File.Exists(Path.Combine(dir, "Demo", "src", "main.asm")));
+                Assert.False(File.Exists(Path.Combine(dir, "Demo", "icon.png")));
+                TreeView tree = Ide.Field<TreeView>(f, "projectExplorer");
+                Assert.Contains("main.asm", tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text));
+                Assert.Equal(Path.Combine(dir, "Demo", "Demo.x85"), Globals.mruList.FileInfos.First().FullName);
+            }
+        }
+
+        [Fact]
+        public void ProjectSettingsSurviveSaveAndLoad()
+        {
+            using (MainForm f = Ide.Open(out string file))
+            {
+                Project85 p = Globals.project;
+                Assert.Equal(Path.Combine(p.ProjectPath, "bin", "main.bin"), p.mainbinFile);
+                Assert.Equal(Path.Combine(p.ProjectPath, "tmp", "main.map"), p.MapFilePath);
+                p.RunConfig = Project85.runCfg.TAPELOAD;
+                p.TapeNumber = 7;
+                p.CmdLineArg = "-x $";
+                p.Save();
+                Project85 q = Project85.LoadFromFile(file);
+                Assert.Equal(Project85.runCfg.TAPELOAD, q.RunConfig);
+                Assert.Equal(7, q.TapeNumber);
+                Assert.Equal("-x $", q.CmdLineArg);
+                Assert.Equal("main.asm", q.MainASMFile);
+                Assert.Equal(Project85.pmdVer.PMD2A, q.PMDVersion);
+            }
+        }
+
+        [Fact]
+        public void RecentProjectsAreNewestFirstUniqueAndLimited()
+        {
+            string key = "DevX85Test" + Guid.NewGuid().ToString("N");
+            MRUList mru = new MRUList(key, 3);
+            foreach (string n in new[] { "a", "b", "c", "d", "B" }) mru.AddFile("/tmp/" + n + ".x85");
+            mru.RemoveFile("/tmp/c.x85");
+            Assert.Equal(new[] { "/tmp/B.x85", "/tmp/d.x85" }, new MRUList(key, 3).FileInfos.Select(fi => fi.FullName));
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\" + key);
+        }
+
+        [Fact]
+        public void FileTypesAreFoundByExtensionIgnoringCase()
+        {
+            Assert.IsType<AsmEditor>(FileType.find("/x/MAIN.ASM").getFileEditor());
+            Assert.IsType<AsmEditor>(FileType.find("a.inc").getFileEditor());
+            Assert.IsType<GfxEditor>(FileType.find("s.Gfx").getFileEditor());
+            Assert.Equal(Globals.IMAGE_TXTFILE, FileType.find("r.txt").getImageIndex());
+            Assert.Null(FileType.find("g.gox"));
+            Assert.Null(FileType.find("Program.x85"));
+        }
+
+        [Fact]
+        public void NewFileIsCreatedInSrcAndOpened()
+        {
+            using (MainForm f = Ide.Open(out string file))
+            {
+                ToolStripMenuItem add = Ide.Field<ToolStripMenuItem>(f, "addNewToolStripMenuItem");
+                Ide.Answer<NewFileForm>(d => { d.textBox.Text = "data.txt"; d.DialogResult = DialogResult.OK; });
+                add.DropDownItems[0].PerformClick();
+                string created = Path.Combine(Globals.project.SourcePath, "data.asm");
+                Assert.True(File.Exists(created));
+                Assert.Contains(Application.OpenForms.OfType<AsmEditor>(), e => e.FileName == created);
+            }
+        }
+
+        [Fact]
+        public void ChosenThemeIsKeptInTheSettings()
+        {
+            MainForm f = Ide.Start();
+            ToolStripMenuItem options = Ide.Field<ToolStripMenuItem>(f, "optionsToolStripMenuItem");
+            ToolStripItem dark = options.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Tmavý motiv");
+            dark.PerformClick();
+            Assert.IsType<DarkTheme>(Globals.currentTheme);
+            f.Close();
+            Settings.Default.Reload();
+            Assert.Equal("Tmavý motiv", Settings.Default.DefaultTheme);
+            Settings.Default.DefaultTheme = "";
+            Settings.Default.Save();
+        }
+
+        [Fact]
+        public void ClosingWithAnUnsavedEditorAsksAndCancelKeepsIt()
+        {
+            using (MainForm f = Ide.Open(out string file))
+            {
+                Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+                AsmEditor ed = Application.OpenForms.OfType<AsmEditor>().Single();
+                ed.Changed = true;
+                Ide.Answer<Form>(box => box.DialogResult = DialogResult.Cancel);
+                f.Close();
+                Assert.False(f.IsDisposed);
+                Assert.False(ed.IsDisposed);
+            }
+        }
+    }
+}
