@@ -55,5 +55,30 @@ namespace DevX85
         public virtual Color DisabledTextColor { get { return SystemColors.GrayText; } }
         public virtual Color SelectedColor { get { return SystemColors.Highlight; } }
         public virtual Color BackColor { get { return SystemColors.Window; } }
+
+        // Nabídky a lišty (ToolStripProfessionalRenderer) berou barvy motivu.
+        public override Color ToolStripBorder { get { return ControlColor; } }
+        public override Color GripDark { get { return ControlColor; } }
+        public override Color GripLight { get { return ControlColor; } }
+        public override Color MenuStripGradientBegin { get { return ControlColor; } }
+        public override Color MenuStripGradientEnd { get { return ControlColor; } }
+        public override Color MenuItemPressedGradientBegin { get { return ControlColor; } }
+        public override Color MenuItemPressedGradientMiddle { get { return ControlColor; } }
+        public override Color MenuItemPressedGradientEnd { get { return ControlColor; } }
+        public override Color MenuBorder { get { return ControlColor; } }
+        public override Color MenuItemBorder { get { return ControlColor; } }
+        public override Color MenuItemSelectedGradientBegin { get { return ControlColor; } }
+        public override Color MenuItemSelectedGradientEnd { get { return ControlColor; } }
+        public override Color ImageMarginGradientBegin { get { return ControlColor; } }
+        public override Color ImageMarginGradientMiddle { get { return ControlColor; } }
+        public override Color ImageMarginGradientEnd { get { return ControlColor; } }
+        public override Color ToolStripDropDownBackground { get { return ControlColor; } }
+        public override Color CheckBackground { get { return ControlColor; } }
+        public override Color MenuItemSelected { get { return SelectedColor; } }
+        public override Color CheckSelectedBackground { get { return MenuItemSelected; } }
+        public override Color ButtonCheckedHighlight { get { return MenuItemSelected; } }
+        public override Color ToolStripGradientBegin { get { return BackColor; } }
+        public override Color ToolStripGradientMiddle { get { return BackColor; } }
+        public override Color ToolStripGradientEnd { get { return BackColor; } }
     }
 }
