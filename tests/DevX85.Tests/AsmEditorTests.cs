@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using FastColoredTextBoxNS;
 using Xunit;
@@ -29,17 +27,6 @@ namespace DevX85.Tests
         static void Type(AsmEditor ed, string s)
         {
             foreach (char c in s) Ide.Call(ed.fctb, "OnKeyPress", new KeyPressEventArgs(c));
-        }
-
-        static void Until(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(sw.ElapsedMilliseconds < 10000, "timeout");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
         }
 
         [Fact]
@@ -75,7 +62,7 @@ namespace DevX85.Tests
             using (MainForm f = Ide.Open(out string project))
             {
                 AsmEditor ed = OpenMain(f);
-                Until(() => ed.explorerList.Count > 0);
+                Ide.Until(() => ed.explorerList.Count > 0);
                 Assert.Equal(new[] { "buffer", "loop", "stack", "start", "store" }, ed.explorerList.Select(i => i.title));
                 Assert.Equal(ed.explorerList.Select(i => i.title).OrderBy(t => t), ed.popupw.Select(i => i.Text).OrderBy(t => t));
                 Assert.Contains("uloží hodnotu B", ed.popupw.First(i => i.Text == "store").ToolTipText);

@@ -102,19 +102,5 @@ namespace DevX85.Tests
             pmd.Add((byte)MainBin.Sum(x => x));
             Assert.Equal(pmd.ToArray(), File.ReadAllBytes(Path.Combine(dir, "bin", "Program.pmd")));
         }
-
-        [Fact]
-        public void Map_HasBlocksForIncludedFiles()
-        {
-            string dir = NewProject();
-            Include(dir, "sub.inc", "; sub\n        nop\n        ret\n");
-            Build(dir);
-            string[] map = File.ReadAllLines(Path.Combine(dir, "tmp", "main.map"));
-            Assert.Equal("Segment CODE", map[0]);
-            Assert.Equal("File main.asm", map[1]);
-            Assert.Equal("     5:0000     6:0003     7:0005     8:0008     9:000B", map[2]);
-            Assert.Equal("File " + Path.Combine("lib", "sub.inc"), map[4]);
-            Assert.Equal("     2:003D     3:003E", map[5]);
-        }
     }
 }

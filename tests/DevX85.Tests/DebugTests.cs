@@ -1,8 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using dePMD85;
 using FastColoredTextBoxNS;
@@ -16,17 +14,6 @@ namespace DevX85.Tests
     /// </summary>
     public class DebugTests
     {
-        static void Until(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(sw.ElapsedMilliseconds < 20000, "emulátor neodpověděl");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-        }
-
         static void Menu(MainForm f, string item)
         {
             Ide.Field<ToolStripMenuItem>(f, item).PerformClick();
@@ -35,7 +22,7 @@ namespace DevX85.Tests
         // Waits for the pause that highlights the 0-based line.
         static void Paused(AsmEditor ed, int line)
         {
-            Until(() => Ide.Field<int>(ed, "oldHighlightedLine") == line);
+            Ide.Until(() => Ide.Field<int>(ed, "oldHighlightedLine") == line);
         }
 
         static void Edit(CPUpanel cpu, string box, string text)
@@ -96,7 +83,7 @@ namespace DevX85.Tests
                 Assert.Equal(0x0D, Globals.debugger.ram[0x0C]);
 
                 Ide.Call(f, "stopButton_Click", null, EventArgs.Empty);
-                Until(() => !ed.fctb.ReadOnly);
+                Ide.Until(() => !ed.fctb.ReadOnly);
                 Assert.Null(Globals.debugger);
                 Assert.False(Ide.Field<Panel>(f, "debugPanel").Visible);
             }

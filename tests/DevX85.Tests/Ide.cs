@@ -1,6 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -68,10 +70,22 @@ namespace DevX85.Tests
             return o.GetType().GetMethod(name, Any).Invoke(o, args);
         }
 
+        /// <summary>Lets the IDE run its messages until done holds (20 s at the most).</summary>
+        public static void Until(Func<bool> done)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(sw.ElapsedMilliseconds < 20000, "čas vypršel");
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
         /// <summary>Answers the next window of type T (a modal dialog) once it is open.</summary>
         public static void Answer<T>(Action<T> answer) where T : Form
         {
-            Timer t = new Timer { Interval = 50 };
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
             t.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)

@@ -117,5 +117,57 @@ namespace DevX85.Tests
                 Assert.False(ed.IsDisposed);
             }
         }
+
+        [Fact]
+        public void MissingProjectIsReportedAndDroppedFromTheList()
+        {
+            using (MainForm f = Ide.Start())
+            {
+                string gone = Path.Combine(Path.GetTempPath(), "devx85-" + Guid.NewGuid().ToString("N"), "Pryc.x85");
+                Globals.mruList.AddFile(gone);
+                bool reported = false;
+                Ide.Answer<Form>(box => { reported = true; box.DialogResult = DialogResult.OK; });
+                f.openProject(gone);
+                Assert.True(reported);
+                Assert.DoesNotContain(gone, Globals.mruList.FileInfos.Select(fi => fi.FullName));
+            }
+        }
+
+        [Fact]
+        public void SaveAllWritesChangedEditorsAndTheProject()
+        {
+            using (MainForm f = Ide.Open(out string file))
+            {
+                AsmEditor ed = (AsmEditor)Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+                ed.fctb.Text = "; nový text\n";
+                Globals.project.TapeName = "ULOZENO";
+                Ide.Field<ToolStripMenuItem>(f, "saveAllToolStripMenuItem").PerformClick();
+                Assert.Equal("; nový text\n", File.ReadAllText(ed.FileName));
+                Assert.False(ed.Changed);
+                Assert.Equal("ULOZENO", Project85.LoadFromFile(file).TapeName);
+            }
+        }
+
+        [Fact]
+        public void ManualsOpenTheTablesAndHideOnClose()
+        {
+            using (MainForm f = Ide.Start())
+            {
+                Ide.Field<ToolStripMenuItem>(f, "instrukčníTabulkaToolStripMenuItem").PerformClick();
+                i8080Form table = Ide.Field<i8080Form>(f, "form8080");
+                Assert.True(table.Visible);
+                DataGridView grid = Ide.Field<DataGridView>(table, "grid");
+                Assert.Equal("NOP", grid.Rows[0].Cells[0].Value);
+                Assert.Equal("HLT", grid.Rows[7].Cells[6].Value);
+                Assert.Equal("JMP nn", grid.Rows[12].Cells[3].Value);
+                table.Close();
+                Assert.False(table.Visible);
+                Assert.False(table.IsDisposed);
+                Ide.Field<ToolStripMenuItem>(f, "aSCIITabulkaAKódyKlávesToolStripMenuItem").PerformClick();
+                Assert.True(Ide.Field<ASCIIform>(f, "asciiform").Visible);
+                Ide.Answer<AboutForm>(about => about.DialogResult = DialogResult.OK);
+                Ide.Field<ToolStripMenuItem>(f, "oProgramuToolStripMenuItem").PerformClick();
+            }
+        }
     }
 }
