@@ -13,11 +13,6 @@ namespace DevX85.ScrollTreeView
         private ColoredScrollBar vScrollBar;
         private ColoredScrollBar hScrollBar;
 
-        public ScrollTreeView()
-        {
-            Scrollable = false;
-        }
-
         public ColoredScrollBar VScrollBar
         {
             get { return vScrollBar; }
@@ -76,12 +71,6 @@ namespace DevX85.ScrollTreeView
         protected override void OnAfterCollapse(TreeViewEventArgs e) { base.OnAfterCollapse(e); updateScrollBars(); }
         protected override void OnResize(EventArgs e) { base.OnResize(e); updateScrollBars(); }
 
-        protected override void OnMouseWheel(MouseEventArgs e)
-        {
-            base.OnMouseWheel(e);
-            if (vScrollBar == null) return;
-            scrollToRow(Math.Max(0, vScrollBar.Value / ItemHeight - Math.Sign(e.Delta) * 3));
-            updateScrollBars();
-        }
+        protected override void OnMouseWheel(MouseEventArgs e) { base.OnMouseWheel(e); updateScrollBars(); }
     }
 }
