@@ -10,17 +10,7 @@ namespace DevX85
     {
         public AboutForm()
         {
-            Text = "O programu";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(420, 210);
-            Font = new Font("Microsoft Sans Serif", 10F);
-            BackColor = Globals.currentTheme.BackColor;
-            ForeColor = Globals.currentTheme.ControlTextColor;
+            this.setDialog("O programu", 420, 210);
 
             Label name = new Label() { Text = "DevX85", Font = new Font("Microsoft Sans Serif", 18F, FontStyle.Bold) };
             name.SetBounds(20, 15, 380, 34);

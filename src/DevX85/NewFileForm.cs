@@ -15,17 +15,7 @@ namespace DevX85
 
         public NewFileForm()
         {
-            Text = "Nový soubor";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(360, 130);
-            Font = new Font("Microsoft Sans Serif", 10F);
-            BackColor = Globals.currentTheme.BackColor;
-            ForeColor = Globals.currentTheme.ControlTextColor;
+            this.setDialog("Nový soubor", 360, 130);
 
             pictureBox = new PictureBox() { BackgroundImageLayout = ImageLayout.Zoom };
             pictureBox.SetBounds(15, 15, 32, 32);

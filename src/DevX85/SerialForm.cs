@@ -14,17 +14,7 @@ namespace DevX85
 
         public SerialForm()
         {
-            Text = "Připojení PAX";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowIcon = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            ClientSize = new Size(360, 150);
-            Font = new Font("Microsoft Sans Serif", 10F);
-            BackColor = Globals.currentTheme.BackColor;
-            ForeColor = Globals.currentTheme.ControlTextColor;
+            this.setDialog("Připojení PAX", 360, 150);
 
             Label info = new Label() { Text = "PAX neodpovídá. Vyberte sériový port a rychlost:" };
             info.SetBounds(15, 12, 330, 22);
