@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using DevX85;
 using Xunit;
@@ -18,16 +17,8 @@ namespace DevX85.Tests {
             Directory.Delete(dir, true);
         }
 
-        private static T Get<T>(object o, string field) {
-            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
-        private static void Raise(Control c, string method, EventArgs e) {
-            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
-        }
-
         private static void Click(object form, string button) {
-            Raise(Get<Button>(form, button), "OnClick", EventArgs.Empty);
+            Ide.Call(Ide.Field<Button>(form, button), "OnClick", EventArgs.Empty);
         }
 
         private GfxEditor Open(string name) {
@@ -40,13 +31,13 @@ namespace DevX85.Tests {
         public void TwoSpritesSaveToGfxAndIncAndLoadBack() {
             var ed = Open("hero.gfx");
             Click(ed, "addButton");
-            Get<TextBox>(ed, "tbName").Text = "SHIP";
+            Ide.Field<TextBox>(ed, "tbName").Text = "SHIP";
             Click(ed, "addButton");
-            Get<TextBox>(ed, "tbName").Text = "ALIEN";
-            Get<ComboBox>(ed, "exportComboBox").SelectedIndex = 1;
-            Get<CheckBox>(ed, "idcheckBox").Checked = true;
-            Get<NumericUpDown>(ed, "idOffsetUpDown").Value = 10;
-            Get<CheckBox>(ed, "tableCheckBox").Checked = true;
+            Ide.Field<TextBox>(ed, "tbName").Text = "ALIEN";
+            Ide.Field<ComboBox>(ed, "exportComboBox").SelectedIndex = 1;
+            Ide.Field<CheckBox>(ed, "idcheckBox").Checked = true;
+            Ide.Field<NumericUpDown>(ed, "idOffsetUpDown").Value = 10;
+            Ide.Field<CheckBox>(ed, "tableCheckBox").Checked = true;
             ed.SaveData();
 
             var inc = File.ReadAllText(Path.Combine(dir, "hero.inc"));
@@ -68,7 +59,7 @@ namespace DevX85.Tests {
         public void DrawnPixelAndMirrorReachTheExport() {
             var ed = Open("draw.gfx");
             Click(ed, "addButton");   // 1 byte x 8 rows, row 0 empty
-            Raise(Get<Control>(ed, "spriteControl"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            Ide.Call(Ide.Field<Control>(ed, "spriteControl"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
             ed.SaveData();
             Assert.Contains(" db 1,8" + NL + " db 001H" + NL, File.ReadAllText(Path.Combine(dir, "draw.inc")));
             Click(ed, "mirrorhButton");
@@ -84,9 +75,9 @@ namespace DevX85.Tests {
             var ed = Open("imp.gfx");
             var frm = new BinViewerForm(ed);
             frm.LoadFile(Path.Combine(dir, "data.bin"));
-            Get<NumericUpDown>(frm, "offsetUpDown").Value = 1;
-            Get<NumericUpDown>(frm, "widthUpDown").Value = 2;
-            Get<NumericUpDown>(frm, "heightUpDown").Value = 3;
+            Ide.Field<NumericUpDown>(frm, "offsetUpDown").Value = 1;
+            Ide.Field<NumericUpDown>(frm, "widthUpDown").Value = 2;
+            Ide.Field<NumericUpDown>(frm, "heightUpDown").Value = 3;
             Click(frm, "importButton");
 
             Assert.True(ed.Changed);
