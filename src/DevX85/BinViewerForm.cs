@@ -96,6 +96,9 @@ namespace DevX85 {
             bar.Controls.Add(new Label { Text = text, AutoSize = true, Margin = new Padding(6, 8, 0, 0) });
             var n = new NumericUpDown { Minimum = min, Maximum = max, Value = value, Width = 70, Margin = new Padding(3, 5, 3, 0) };
             n.ValueChanged += valueChanged;
+            // Mono loses a single edit made after the field has been set, so the shown text is
+            // taken when the field is left.
+            n.Leave += (s, e) => { decimal v; if (decimal.TryParse(n.Text, out v)) n.Value = Math.Max(n.Minimum, Math.Min(n.Maximum, v)); };
             bar.Controls.Add(n);
             return n;
         }

@@ -88,7 +88,7 @@ namespace DevX85
             listView.Clear();
             // Templates beside the executable are listed before the per-user ones.
             addTemplateFromDirectory(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "templates"));
-            addTemplateFromDirectory(Application.LocalUserAppDataPath + "\\templates");
+            addTemplateFromDirectory(Path.Combine(Application.LocalUserAppDataPath, "templates"));
         }
 
         // Událost vznikne, když je konfigurátor načtený a je zobrazený.

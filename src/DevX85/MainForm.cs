@@ -224,7 +224,7 @@ namespace DevX85
 
     private void CloseAllChildren()
     {
-      for (int i = 0; i < coloredTabControl.PageCount; i++)
+      for (int i = coloredTabControl.PageCount - 1; i >= 0; i--)
       {
         coloredTabControl.RemovePage(i);
       }
@@ -449,7 +449,23 @@ namespace DevX85
       }
       if (projectExplorer.SelectedNode == rootNode && Globals.project != null)
       {
-        Process.Start(Globals.project.ProjectPath);
+        openShell(Globals.project.ProjectPath);
+      }
+    }
+
+    /// <summary>
+    /// Hands a folder or an address to the system's opener. Mono on Linux throws instead of passing
+    /// it on, so there it goes to xdg-open.
+    /// </summary>
+    private static void openShell(string target)
+    {
+      try
+      {
+        Process.Start(target);
+      }
+      catch (Win32Exception)
+      {
+        Process.Start("xdg-open", "\"" + target + "\"");
       }
     }
 
@@ -1265,7 +1281,7 @@ namespace DevX85
 
     private void macroAssemblerToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      Process.Start("http://john.ccac.rwth-aachen.de:8000/as/as_EN.html");
+      openShell("http://john.ccac.rwth-aachen.de:8000/as/as_EN.html");
     }
 
     private void breakpointToolStripMenuItem_Click(object sender, EventArgs e)

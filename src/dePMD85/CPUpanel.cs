@@ -250,7 +250,9 @@ namespace dePMD85 {
             } else {
                 if (e.KeyChar == '\r') {
                     e.KeyChar = '\0';
-                    // Moving focus away raises Leave, which commits the value.
+                    // Moving focus away raises Leave, which commits the value; ActiveControl is set
+                    // first, as in jumpTo, since Focus alone raises no Leave under Mono.
+                    ActiveControl = hexEdit;
                     hexEdit.Focus();
                     e.Handled = true;
                 } else e.KeyChar = '\0';

@@ -25,11 +25,13 @@ namespace DevX85.Tests
             Ide.Until(() => Ide.Field<int>(ed, "oldHighlightedLine") == line);
         }
 
+        // Types into a panel box and presses Enter, which commits the value.
         static void Edit(CPUpanel cpu, string box, string text)
         {
             TextBox tb = Ide.Field<TextBox>(cpu, box);
+            tb.Focus();
             tb.Text = text;
-            Ide.Call(cpu, "hexBox_Leave", tb, EventArgs.Empty);
+            Ide.Call(tb, "OnKeyPress", new KeyPressEventArgs('\r'));
         }
 
         [Fact]
@@ -69,10 +71,13 @@ namespace DevX85.Tests
                 Assert.Equal(0, Globals.debugger.cpu.BC);
                 Assert.Equal(new byte[] { 10, 9, 8, 7, 6, 5, 4, 3, 2, 1 }, Enumerable.Range(0x13, 10).Select(a => Globals.debugger.ram[a]));
 
-                // PC, BC and the byte at 000C (DCR B → DCR C) edited in the panel.
+                // PC, BC, the write breakpoint and the byte at 000C (DCR B → DCR C) edited in the panel.
                 Edit(cpu, "hexBoxPC", "#000C");
                 Edit(cpu, "hexBoxBC", "#0101");
-                cpu.hexEdit.setAddress(0x0C);
+                Ide.Call(cpu, "label7_MouseDown", null, null);  // a click on "WBP:" enables its box
+                Edit(cpu, "heWriteBP", "#0013");
+                Assert.Equal(0x13, Globals.debugger.writeBreakPoint);
+                Edit(cpu, "heAddressBox", "#000C");
                 Ide.Call(cpu.hexEdit, "OnKeyPress", new KeyPressEventArgs('0'));
                 Ide.Call(cpu.hexEdit, "OnKeyPress", new KeyPressEventArgs('d'));
                 Menu(f, "krokEmulaceToolStripMenuItem");

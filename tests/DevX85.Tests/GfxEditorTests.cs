@@ -75,7 +75,9 @@ namespace DevX85.Tests {
             var ed = Open("imp.gfx");
             var frm = new BinViewerForm(ed);
             frm.LoadFile(Path.Combine(dir, "data.bin"));
-            Ide.Field<NumericUpDown>(frm, "offsetUpDown").Value = 1;
+            var offset = Ide.Field<NumericUpDown>(frm, "offsetUpDown");
+            offset.Text = "1";                              // typed into Posun, then left with Tab
+            Ide.Call(offset, "OnLeave", EventArgs.Empty);
             Ide.Field<NumericUpDown>(frm, "widthUpDown").Value = 2;
             Ide.Field<NumericUpDown>(frm, "heightUpDown").Value = 3;
             Click(frm, "importButton");

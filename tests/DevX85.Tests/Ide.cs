@@ -26,7 +26,7 @@ namespace DevX85.Tests
         {
             string host = Path.GetDirectoryName(Application.ExecutablePath);
             if (!string.Equals(Path.GetFullPath(host).TrimEnd('/'), Path.GetFullPath(output).TrimEnd('/')))
-                foreach (string d in new[] { "as", "templates" }) copy(Path.Combine(output, d), Path.Combine(host, d));
+                foreach (string d in new[] { "as", "templates" }) Copy(Path.Combine(output, d), Path.Combine(host, d));
         }
 
         public static MainForm Start()
@@ -49,15 +49,15 @@ namespace DevX85.Tests
         public static string NewProject()
         {
             string dir = Path.Combine(Path.GetTempPath(), "devx85-" + Guid.NewGuid().ToString("N"));
-            copy(Path.Combine(output, "templates", "Program"), dir);
+            Copy(Path.Combine(output, "templates", "Program"), dir);
             return Path.Combine(dir, "Program.x85");
         }
 
-        static void copy(string from, string to)
+        public static void Copy(string from, string to)
         {
             Directory.CreateDirectory(to);
             foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
-            foreach (string d in Directory.GetDirectories(from)) copy(d, Path.Combine(to, Path.GetFileName(d)));
+            foreach (string d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
         }
 
         public static T Field<T>(object o, string name)

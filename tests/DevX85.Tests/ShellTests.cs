@@ -11,23 +11,76 @@ namespace DevX85.Tests
     public class ShellTests
     {
         [Fact]
-        public void CreateFromTemplateOpensTheProjectWithItsTree()
+        public void CreateFromPerUserTemplateOpensTheProjectWithItsTree()
         {
-            using (MainForm f = Ide.Start())
+            string own = Path.Combine(Application.LocalUserAppDataPath, "templates", "Vlastní");
+            Ide.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "Program"), own);
+            try
             {
-                Configurator c = (Configurator)Application.OpenForms.OfType<Configurator>().First();
-                string dir = Path.Combine(Path.GetTempPath(), "devx85-" + Guid.NewGuid().ToString("N"));
-                Ide.Field<TextBox>(c, "textBoxPath").Text = dir;
-                Ide.Field<TextBox>(c, "textBoxProject").Text = "Demo";
-                Ide.Field<ListView>(c, "listView").Items[0].Selected = true;
-                Ide.Call(c, "buttonCreate_Click", null, EventArgs.Empty);
+                using (MainForm f = Ide.Start())
+                {
+                    Configurator c = (Configurator)Application.OpenForms.OfType<Configurator>().First();
+                    string dir = Path.Combine(Path.GetTempPath(), "devx85-" + Guid.NewGuid().ToString("N"));
+                    Ide.Field<TextBox>(c, "textBoxPath").Text = dir;
+                    Ide.Field<TextBox>(c, "textBoxProject").Text = "Demo";
+                    ListView list = Ide.Field<ListView>(c, "listView");
+                    Assert.Equal(new[] { "Program", "Vlastní" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                    list.Items[1].Selected = true;
+                    Ide.Call(c, "buttonCreate_Click", null, EventArgs.Empty);
 
-                Assert.Equal("Demo.x85", Globals.project.FileName);
-                Assert.True(File.Exists(Path.Combine(dir, "Demo", "src", "main.asm")));
-                Assert.False(File.Exists(Path.Combine(dir, "Demo", "icon.png")));
+                    Assert.Equal("Demo.x85", Globals.project.FileName);
+                    Assert.True(File.Exists(Path.Combine(dir, "Demo", "src", "main.asm")));
+                    Assert.False(File.Exists(Path.Combine(dir, "Demo", "icon.png")));
+                    TreeView tree = Ide.Field<TreeView>(f, "projectExplorer");
+                    Assert.Contains("main.asm", tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text));
+                    Assert.Equal(Path.Combine(dir, "Demo", "Demo.x85"), Globals.mruList.FileInfos.First().FullName);
+                }
+            }
+            finally
+            {
+                Directory.Delete(own, true);
+            }
+        }
+
+        [Fact]
+        public void OpeningAnotherProjectClosesEveryPageOfThePrevious()
+        {
+            using (MainForm f = Ide.Open(out string first))
+            {
+                Ide.Call(f, "doEdit", Globals.SETUP_TITLE);
+                Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+                Ide.Call(f, "doEdit", Globals.GIT_TITLE);
+                f.openProject(Ide.NewProject());
+                Assert.Equal(0, Ide.Field<DevX85.TabControl.ColoredTabControl>(f, "coloredTabControl").PageCount);
+                Assert.Empty(Application.OpenForms.OfType<FormEditor>());
+            }
+        }
+
+        [Fact]
+        public void ManualAddressAndProjectFolderGoToTheSystemOpener()
+        {
+            string log = Path.Combine(Path.GetTempPath(), "devx85-" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(log + ".sh", "#!/bin/sh\necho \"$1\" >> " + log + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + log + ".sh").WaitForExit();
+            Environment.SetEnvironmentVariable("BROWSER", log + ".sh");
+            using (MainForm f = Ide.Open(out string project))
+            try
+            {
+                AsmEditor ed = (AsmEditor)Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+                ed.fctb.Text = "; rozepsáno\n";
+                Ide.Field<ToolStripMenuItem>(f, "macroAssemblerToolStripMenuItem").PerformClick();   // F3
                 TreeView tree = Ide.Field<TreeView>(f, "projectExplorer");
-                Assert.Contains("main.asm", tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text));
-                Assert.Equal(Path.Combine(dir, "Demo", "Demo.x85"), Globals.mruList.FileInfos.First().FullName);
+                tree.SelectedNode = tree.Nodes[0];
+                Ide.Call(f, "projectExplorer_MouseDoubleClick", tree, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                Ide.Until(() => File.Exists(log) && File.ReadAllLines(log).Length == 2);
+                Assert.Contains("http://john.ccac.rwth-aachen.de:8000/as/as_EN.html", File.ReadAllLines(log));
+                Assert.Contains(Globals.project.ProjectPath, File.ReadAllLines(log));
+                Assert.Equal("; rozepsáno\n", ed.fctb.Text);
+                Assert.True(ed.Changed);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("BROWSER", null);
             }
         }
 
