@@ -34,11 +34,12 @@ namespace DevX85
         
 
         /// <summary>
-        /// Closing is cancelled and the window only hidden, so the same instance survives and can
-        /// be shown again without reloading the image.
+        /// Closing by the user is cancelled and the window only hidden, so the same instance survives
+        /// and can be shown again without reloading the image. Application exit and shutdown close it.
         /// </summary>
         private void ASCIItable_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing) return;
             e.Cancel = true;
             Hide();
         }

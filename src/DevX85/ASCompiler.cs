@@ -35,17 +35,17 @@ namespace DevX85
                     // Backspaces and the erase-to-end-of-line escape code are stripped first, so
                     // the cleaned string is what gets sliced into file name and line number.
                     string s = line.Replace("\b", string.Empty).Replace("\u001B[K", string.Empty);
-                    int ix = s.IndexOf('(');
+                    int end = s.IndexOf("):");
+                    int ix = end == -1 ? -1 : s.LastIndexOf('(', end);
                     if (ix != -1)
                     {
                         // The source name runs from after the five-character marker up to the
-                        // opening parenthesis; the number between the parentheses is the line.
+                        // parenthesis before "):", so a name may hold parentheses itself; the
+                        // number between them is the line.
                         string src = s.Substring(5, ix - 5);
-                        int pos = int.Parse(s.Substring(ix + 1, s.IndexOf(')') - ix - 1));
-                        // These offsets are searched in the raw line but used on the cleaned
-                        // string, so they only line up when nothing was removed before them.
-                        int error = line.IndexOf("error:");
-                        int warning = line.IndexOf("warning:");
+                        int pos = int.Parse(s.Substring(ix + 1, end - ix - 1));
+                        int error = s.IndexOf("error:");
+                        int warning = s.IndexOf("warning:");
                         string text = "";
                         if (error != -1)
                             text = s.Substring(error + 6);
@@ -57,17 +57,21 @@ namespace DevX85
 
             }
             p.WaitForExit();
-            // The ROM image is built only after a zero exit code, and true is returned without
-            // checking how p2bin exited.
-            if (p.ExitCode == 0)     // Build rom
+            int exitCode = p.ExitCode;
+            p.Dispose();
+            // The ROM image is built only after a zero exit code, and the result is how p2bin
+            // exited.
+            if (exitCode == 0)     // Build rom
             {
                 si = new ProcessStartInfo();
                 si.Arguments = "\"" + tmpfile + "\" \"" + finalfile + "\" -l 0 -r $-$  ";
                 si.WorkingDirectory = Path.GetDirectoryName(asmfile);
                 si.FileName = Globals.getToolsDir() + "p2bin.exe";
-                p = Process.Start(si);
-                p.WaitForExit();
-                return true;
+                using (p = Process.Start(si))
+                {
+                    p.WaitForExit();
+                    return p.ExitCode == 0;
+                }
             }
             return false;
         }

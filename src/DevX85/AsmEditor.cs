@@ -172,9 +172,9 @@ namespace DevX85
             {
                 List<AsmEditor.ExplorerItem> list = new List<AsmEditor.ExplorerItem>();
 
-                // popupw is replaced, not cleared, so another editor that reads it mid-rebuild
-                // sees either the old list or the new one.
-                this.popupw = new List<AutocompleteItem>();
+                // popupw is replaced, not cleared, once the new list is full, so another editor
+                // that reads it mid-rebuild sees either the old list or the new one.
+                var popup = new List<AutocompleteItem>();
 
                 //find function, label, sublabel ...
                 int lastMethodIndex = -1;
@@ -230,9 +230,9 @@ namespace DevX85
                         if (lastComStart > -1)
                         {
                             // This block is the last run of comment lines seen before this label,
-                            // even if code lines lie between them. It is never reset once a label
-                            // uses it, so later labels inherit it too.
+                            // even if code lines lie between them. Only this label uses it.
                             comtext = text.Substring(lastComStart, lastComEnd - lastComStart);
+                            lastComStart = -1;
 
                         }
                         //find comment
@@ -254,11 +254,12 @@ namespace DevX85
                         item.tooltipTitle = li + "   (" + Path.GetFileName(this.FileName) + ")";
 
                         list.Add(item);
-                        popupw.Add(new AutocompleteItem(li, 0, null, item.tooltipTitle, item.tooltipText));
+                        popup.Add(new AutocompleteItem(li, 0, null, item.tooltipTitle, item.tooltipText));
 
                     }
                     catch { }
                 }
+                this.popupw = popup;
                 // Completion items come from every open AsmEditor's popupw, so labels defined in
                 // other open files are offered here. Another editor's list is only as fresh as its
                 // own last rebuild.
@@ -403,14 +404,15 @@ namespace DevX85
         }
 
         /// <summary>
-        /// A line holding a bookmark is a breakpoint. Breakpoints are resent to the main form only
-        /// when one is added; removing one returns without resending.
+        /// A line holding a bookmark is a breakpoint. Breakpoints are resent to the main form both
+        /// when one is added and when one is removed.
         /// </summary>
         void toggleBreaks(int iLine)
         {
             if (fctb.Bookmarks.Contains(iLine))
             {
                 fctb.Bookmarks.Remove(iLine);
+                Globals.mainform.ResendBreakPoints();
                 return;
             }
             fctb.Bookmarks.Add(iLine, this.FileName);
@@ -487,7 +489,9 @@ namespace DevX85
                 // having a label.
                 if (l[0]!=' ')
                 {
-                    int icom = l.IndexOf(';');
+                    // As below, a semicolon inside a quoted string is not the comment start.
+                    Match code = Regex.Match(l, @"^([^"";]|""(\\.|[^""\\])*""?)*");
+                    int icom = code.Length < l.Length ? code.Length : -1;
                     string comment = String.Empty;
                     StringBuilder sn = new StringBuilder();
                     string[] ls;
@@ -657,9 +661,9 @@ namespace DevX85
             if (ModifierKeys == Keys.Control && e.Button == MouseButtons.Left)
             {
                 Place place = fctb.PointToPlace(e.Location);
-                // The word under the caret is taken as the run of non-whitespace characters, so
-                // punctuation such as "label," is included in the lookup.
-                string word = fctb.GetRange(place, place).GetFragment(@"[\S]").Text;
+                // The word under the caret is taken as the run of letters, digits and underscores,
+                // so a register and punctuation such as "h,label" stay out of the lookup.
+                string word = fctb.GetRange(place, place).GetFragment(@"\w").Text;
                 AsmEditor.ExplorerItem ex = findItemInAllAsm(word);
                 if (ex != null)
                 {

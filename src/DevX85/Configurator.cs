@@ -58,7 +58,7 @@ namespace DevX85
                         imageList.Images.Add(img);
                         imageLoaded = true;
                     }
-                    catch (FileNotFoundException) {}
+                    catch (Exception) {}
                     if (imageLoaded)
                     {
                         ListViewItem item = new ListViewItem();
@@ -75,7 +75,7 @@ namespace DevX85
                         listView.Items.Add(item);
                     }
                     else
-                        listView.Items.Add(new ListViewItem(Path.GetFileNameWithoutExtension(dir)));
+                        listView.Items.Add(new ListViewItem(Path.GetFileNameWithoutExtension(dir)) { Tag = dir });
 
                 }
             }
@@ -86,6 +86,7 @@ namespace DevX85
         private void updateTemplates()
         {
             listView.Clear();
+            imageList.Images.Clear();
             // Templates beside the executable are listed before the per-user ones.
             addTemplateFromDirectory(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "templates"));
             addTemplateFromDirectory(Path.Combine(Application.LocalUserAppDataPath, "templates"));

@@ -75,9 +75,14 @@ namespace DevX85
         if (newFileForm.ShowDialog() == DialogResult.OK)
         {
           // Any extension the user typed is stripped and the file type's extension is appended.
-          // File.Create overwrites an existing file of the same name.
+          // An existing file of the same name is refused so that its contents stay.
           string filename = Globals.project.SourcePath + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(newFileForm.textBox.Text);
           if (Path.GetExtension(filename).CompareTo(ft.getFileExtension()) != 0) filename += "." + ft.getFileExtension();
+          if (File.Exists(filename))
+          {
+            MessageBox.Show("Soubor s tímto názvem již existuje!");
+            return;
+          }
           File.Create(filename).Dispose();
           updateProjektExplorer();
           doEdit(filename);
@@ -881,13 +886,12 @@ namespace DevX85
                 Globals.debugger.breakPoints[adr] = true;
               }
             }
-            // The CPU panel's breakpoints are ORed in once per open assembler tab. With no
-            // assembler tab open, they are not applied at all.
-            for (int j = 0; j < cpuPanel.breakPoints.Length; j++)
-            {
-              Globals.debugger.breakPoints[j] |= cpuPanel.breakPoints[j];
-            }
           }
+        }
+        // The CPU panel's breakpoints are ORed in once, with or without an assembler tab open.
+        for (int j = 0; j < cpuPanel.breakPoints.Length; j++)
+        {
+          Globals.debugger.breakPoints[j] |= cpuPanel.breakPoints[j];
         }
       }
 
@@ -966,7 +970,7 @@ namespace DevX85
       if (File.Exists(rombin) && Globals.project.RunConfig == Project85.runCfg.ROMINSERT)
       {
         args.Append(" -rom: ");
-        args.Append(rombin);
+        args.Append("\"" + rombin + "\"");
       }
       else
       {
@@ -975,7 +979,7 @@ namespace DevX85
           case Project85.runCfg.NORMAL:
           case Project85.runCfg.AUTORUN:
             args.Append("-memory: ");
-            args.Append(mainbin);
+            args.Append("\"" + mainbin + "\"");
             if (Globals.project.RunConfig == Project85.runCfg.AUTORUN)
             {
               args.Append(" -rom: *AUTORUN ");
@@ -986,12 +990,12 @@ namespace DevX85
             if (Globals.project.CreateTape && File.Exists(mainptp))
             {
               args.Append("-mgf: ");
-              args.Append(mainptp);
+              args.Append("\"" + mainptp + "\"");
             }
             else if (Globals.project.CreatePmd && File.Exists(mainpmd))
             {
               args.Append("-mgf: ");
-              args.Append(mainpmd);
+              args.Append("\"" + mainpmd + "\"");
             }
             else
             {
@@ -1037,6 +1041,7 @@ namespace DevX85
       catch (NoEPMDException)
       {
         MessageBox.Show("Nelze najít ePMD85.exe!", "Chyba");
+        OnDebugExit();
       }
     }
 

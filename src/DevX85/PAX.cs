@@ -132,12 +132,12 @@ namespace DevX85
             
             if (isopen)
             {
-                // Each character is sent as its low byte only. The result reflects only whether
-                // the port was open at the start.
+                // Each character is sent as its low byte only. The result is false when any byte
+                // failed.
                 for(int i = 0; i < s.Length; ++i)
                 {
                     char b = s[i];
-                    send((Byte)b);
+                    ok &= send((Byte)b);
                 }
                 if (wait)
                     getByte(500);
@@ -179,7 +179,7 @@ namespace DevX85
                 {
                     foreach (byte b in data)
                     {
-                        send(b);
+                        ok &= send(b);
                         Application.DoEvents();  // musí, aby stíhal USB a COM vyvolávat přijímanou obsluhu (jinak se rozsype)
                     }
                     if (wait)
@@ -191,7 +191,7 @@ namespace DevX85
                     int i=0;
                     foreach (byte b in data)
                     {
-                        send(b);
+                        ok &= send(b);
                         Application.DoEvents();  // musí, aby stíhal USB a COM vyvolávat přijímanou obsluhu (jinak se rozsype)
                         ++i;
                         if (i == 128)

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Windows.Forms;
 
 namespace DevX85
 {
@@ -96,7 +98,12 @@ namespace DevX85
                 for (int i = 0; i < data.Length; i++)
                     writeByteCRC(data[i]);
             }
-            catch { }
+            catch (Exception e)
+            {
+                // Without its data the image would be broken, so close does not write it.
+                opened = false;
+                MessageBox.Show(e.Message);
+            }
         }
         MemoryStream stream;
         StreamWriter writer;

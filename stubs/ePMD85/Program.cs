@@ -26,11 +26,9 @@ namespace ePMD85
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] != "-memory:" && args[i] != "-mgf:") continue;
-                var path = new List<string>();
-                while (i + 1 < args.Length && !args[i + 1].StartsWith("-")) path.Add(args[++i]);
-                string file = string.Join(" ", path).Trim();
+                string file = args[++i];
                 byte[] d = File.ReadAllBytes(file);
-                if (args[i - path.Count] == "-memory:") { Array.Copy(d, mem, Math.Min(d.Length, 0x10000)); pc = 0; continue; }
+                if (args[i - 1] == "-memory:") { Array.Copy(d, mem, Math.Min(d.Length, 0x10000)); pc = 0; continue; }
                 if (Path.GetExtension(file).ToLower() == ".ptp")
                 {
                     // PTP records (16-bit length, low byte first) joined give the PMD layout.

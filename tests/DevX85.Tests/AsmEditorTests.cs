@@ -35,7 +35,7 @@ namespace DevX85.Tests
             using (MainForm f = Ide.Open(out string project))
             {
                 AsmEditor ed = OpenMain(f);
-                ed.fctb.Text = "start: lxi sp,stack ; stack\n  mvi b,10\n; note\n   ; indented\nloop:\n";
+                ed.fctb.Text = "start: lxi sp,stack ; stack\n  mvi b,10\n; note\n   ; indented\nmsg: db \"a;b\",0 ; text\nloop:\n";
                 ed.fctb.Selection.Start = new Place(0, 1);
                 Key(ed, Keys.Control | Keys.K);
 
@@ -44,6 +44,7 @@ namespace DevX85.Tests
                 Assert.Equal("                  mvi   b,10", l[1]);
                 Assert.Equal("; note", l[2]);
                 Assert.Equal("                  ; indented", l[3]);
+                Assert.Equal("msg:".PadRight(18) + "db".PadRight(6) + "\"a;b\",0".PadRight(16) + "; text", l[4]);
                 Assert.Equal(1, ed.fctb.Selection.Start.iLine);
 
                 // Tab on an empty line stops at the same columns 18, 24 and 40.

@@ -33,13 +33,13 @@ namespace DevX85.Tests
             }
         }
 
-        // Writes src/lib/<name> and includes it in main.asm after the "stack:" label (line 21), before END.
-        static void Include(string dir, string name, string text)
+        // Writes src/<folder>/<name> and includes it in main.asm after the "stack:" label (line 21), before END.
+        static void Include(string dir, string folder, string name, string text)
         {
-            Directory.CreateDirectory(Path.Combine(dir, "src", "lib"));
-            File.WriteAllText(Path.Combine(dir, "src", "lib", name), text);
+            Directory.CreateDirectory(Path.Combine(dir, "src", folder));
+            File.WriteAllText(Path.Combine(dir, "src", folder, name), text);
             string main = Path.Combine(dir, "src", "main.asm");
-            File.WriteAllText(main, File.ReadAllText(main).Replace("stack:", "stack:\n        include \"lib/" + name + "\""));
+            File.WriteAllText(main, File.ReadAllText(main).Replace("stack:", "stack:\n        include \"" + folder + "/" + name + "\""));
         }
 
         // A tape record as PMDFile and PTPFile write it: lead-in, header with its sum, data with its sum.
@@ -77,15 +77,35 @@ namespace DevX85.Tests
         public void Error_IsListedWithFileAndLine()
         {
             string dir = NewProject();
-            Include(dir, "bad.inc", "        nop\n        jmp nikam\n");
+            Include(dir, "lib (2)", "bad.inc", "        nop\n        jmp nikam\n");   // a folder name with parentheses
             var items = Build(dir);
             var ce = Assert.Single(items.OfType<CompilerMessage>());
             Assert.True(ce.isError);
-            Assert.Equal(Path.Combine("lib", "bad.inc"), ce.Filename);
+            Assert.Equal(Path.Combine("lib (2)", "bad.inc"), ce.Filename);
             Assert.Equal(2, ce.LineNumber);
-            Assert.StartsWith(Path.Combine("lib", "bad.inc") + "(2): chyba: ", ce.ToString());
+            Assert.StartsWith(Path.Combine("lib (2)", "bad.inc") + "(2): chyba: ", ce.ToString());
             Assert.Contains("main.asm nelze přeložit!", items.Select(i => i.ToString()));
             Assert.False(File.Exists(Path.Combine(dir, "bin", "main.bin")));
+        }
+
+        [Fact]
+        public void UnreadableDataIsReportedAndNoBrokenTapeIsWritten()
+        {
+            string dir = NewProject(), gone = Path.Combine(dir, "bin", "nic.bin");
+            PMDFile pmd = new PMDFile(Path.Combine(dir, "a.pmd"));
+            PTPFile ptp = new PTPFile(Path.Combine(dir, "a.ptp"));
+            int reported = 0;
+            Ide.Answer<Form>(box => { reported++; box.DialogResult = DialogResult.OK; });
+            pmd.writeHeader(0, '?', 0, 19, "PROGRAM");
+            pmd.writeFile(gone);
+            Ide.Answer<Form>(box => { reported++; box.DialogResult = DialogResult.OK; });
+            ptp.writeHeader(0, '?', 0, 19, "PROGRAM");
+            ptp.writeFile(gone);
+            pmd.close();
+            ptp.close();
+            Assert.Equal(2, reported);
+            Assert.False(File.Exists(Path.Combine(dir, "a.pmd")));
+            Assert.False(File.Exists(Path.Combine(dir, "a.ptp")));
         }
 
         [Fact]

@@ -65,6 +65,7 @@ namespace DevX85.Tests
 
                 ed.fctb.Selection.Start = new Place(0, 7);
                 Menu(f, "breakpointToolStripMenuItem");        // F9 again removes it
+                Assert.False(Globals.debugger.breakPoints[0x08]);
                 Ide.Call(f, "runButton_Click", null, EventArgs.Empty);
                 Paused(ed, 11);                                // hlt
                 Assert.Equal(0x10, Globals.debugger.cpu.PC);
@@ -99,6 +100,30 @@ namespace DevX85.Tests
                     Globals.debugger.subscriber = null;
                     Globals.debugger.stop();
                     Globals.debugger = null;
+                }
+            }
+        }
+
+        [Fact]
+        public void MissingEmulatorIsReportedAndLeavesNoSession()
+        {
+            using (MainForm f = Ide.Open(out string project))
+            {
+                var ed = (AsmEditor)Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+                string exe = Path.Combine(Globals.getToolsDir(), "ePMD85.exe");
+                File.Move(exe, exe + ".pryc");
+                try
+                {
+                    bool reported = false;
+                    Ide.Answer<Form>(box => { reported = true; box.DialogResult = DialogResult.OK; });
+                    Menu(f, "přeložitASpustitToolStripMenuItem");
+                    Assert.True(reported);
+                    Assert.Null(Globals.debugger);
+                    Assert.False(ed.fctb.ReadOnly);
+                }
+                finally
+                {
+                    File.Move(exe + ".pryc", exe);
                 }
             }
         }

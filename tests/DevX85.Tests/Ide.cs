@@ -45,10 +45,10 @@ namespace DevX85.Tests
             return f;
         }
 
-        /// <summary>A fresh copy of the template project; returns its project file.</summary>
+        /// <summary>A fresh copy of the template project, in a folder whose name has a space; returns its project file.</summary>
         public static string NewProject()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "devx85-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "devx85 " + Guid.NewGuid().ToString("N"));
             Copy(Path.Combine(output, "templates", "Program"), dir);
             return Path.Combine(dir, "Program.x85");
         }

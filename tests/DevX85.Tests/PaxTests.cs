@@ -68,6 +68,22 @@ namespace DevX85.Tests
         }
 
         [Fact]
+        public void SendsFailOnceTheDeviceIsGone()
+        {
+            using (MainForm form = Ide.Open(out string project))
+                foreach (bool block in new[] { false, true })
+                {
+                    Process dev = Pty(DevicePort, "EXEC:\"mono " + Repo("stubs/pax/bin/Debug/pax.exe") + " /dev/null\"");
+                    PAX.lastPort = DevicePort;
+                    PAX pax = new PAX();
+                    Ide.Until(pax.open);   // the device answers once mono has started it
+                    Stop(dev);
+                    Assert.False(block ? pax.send(new byte[300]) : pax.send("#L"));
+                    pax.close();
+                }
+        }
+
+        [Fact]
         public void PortWithoutPaxIsRefusedAndDialogCancels()
         {
             Process silent = Pty(SilentPort, "PTY,raw,echo=0");

@@ -15,6 +15,7 @@ namespace DevX85.Tests
         {
             string own = Path.Combine(Application.LocalUserAppDataPath, "templates", "Vlastní");
             Ide.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "templates", "Program"), own);
+            File.Delete(Path.Combine(own, "icon.png"));   // a template without an icon
             try
             {
                 using (MainForm f = Ide.Start())
@@ -30,7 +31,7 @@ namespace DevX85.Tests
 
                     Assert.Equal("Demo.x85", Globals.project.FileName);
                     Assert.True(File.Exists(Path.Combine(dir, "Demo", "src", "main.asm")));
-                    Assert.False(File.Exists(Path.Combine(dir, "Demo", "icon.png")));
+                    Assert.False(File.Exists(Path.Combine(dir, "Demo", "tooltip.txt")));
                     TreeView tree = Ide.Field<TreeView>(f, "projectExplorer");
                     Assert.Contains("main.asm", tree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Text));
                     Assert.Equal(Path.Combine(dir, "Demo", "Demo.x85"), Globals.mruList.FileInfos.First().FullName);
@@ -138,6 +139,14 @@ namespace DevX85.Tests
                 string created = Path.Combine(Globals.project.SourcePath, "data.asm");
                 Assert.True(File.Exists(created));
                 Assert.Contains(Application.OpenForms.OfType<AsmEditor>(), e => e.FileName == created);
+
+                // The same name again is refused and the file keeps its contents.
+                File.WriteAllText(created, "; data\n");
+                bool refused = false;
+                Ide.Answer<NewFileForm>(d => { d.textBox.Text = "data"; Ide.Answer<Form>(box => { refused = true; box.DialogResult = DialogResult.OK; }); d.DialogResult = DialogResult.OK; });
+                add.DropDownItems[0].PerformClick();
+                Assert.True(refused);
+                Assert.Equal("; data\n", File.ReadAllText(created));
             }
         }
 
