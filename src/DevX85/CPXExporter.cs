@@ -62,8 +62,10 @@ namespace DevX85
 					int maxc = (sprdata.Length-pos)/i;
 					if (maxc < 1) {i--;continue;}
 					// At most 16 repeats, so that with a length up to 8 the code fits
-					// 128+((reps-1)<<3)+(len-1).
+					// 128+((reps-1)<<3)+(len-1); 16 repeats of 8 bytes would give 255, the end
+					// marker, so a length of 8 takes at most 15.
 					maxc = maxc>16?16:maxc;
+					if (i == 8 && maxc == 16) maxc = 15;
 					int jj;
 					for (jj=0; jj<maxc*i; jj++)
 					{
@@ -83,7 +85,7 @@ namespace DevX85
 				int maxlen = 0, bestoffset = 0;
 				int o = 0;
 				// Back-references reach at most 1024 bytes back and copy 4..18 bytes, so a 10-bit
-				// offset and 4-bit length-3 fit two bytes.
+				// offset (the distance back, less one) and 4-bit length-3 fit two bytes.
 				if (pos-o>1024) o = pos-1024;
 					while (o < pos)
 					{
@@ -99,7 +101,7 @@ namespace DevX85
 						if (co >= maxlen && co > 3)
 						{
 							maxlen = co;
-							bestoffset = o;
+							bestoffset = pos - o;
 						}
 						o++;
 					}

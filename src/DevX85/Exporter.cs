@@ -76,12 +76,11 @@ namespace DevX85
 		}
 
 		/// <summary>
-		/// AppendFormat treats the name as a format string, so braces in a sprite name would be
-		/// parsed as placeholders.
+		/// The name is written as it is, braces included.
 		/// </summary>
 		protected void exLabel(StringBuilder sb)
 		{
-			sb.AppendFormat(s.Name);
+			sb.Append(s.Name);
 			sb.AppendLine();
 		}
 		

@@ -106,9 +106,9 @@ namespace DevX85 {
 
         /// <summary>
         /// Reads the project file written by SaveData: an Int32 sprite count, each sprite's own
-        /// data, then tagged options ('t' followed by a bool; 'i' followed by a bool and an Int16
-        /// offset) until the end of the stream. Any exception stops loading silently and keeps
-        /// whatever was read so far.
+        /// data, then tagged options ('t' followed by a bool; 'i' followed by a bool and a UInt16
+        /// offset) until the end of the stream. Any exception stops loading with a message and
+        /// keeps whatever was read so far.
         /// </summary>
         public override void LoadData() {
             spriteList.Clear();
@@ -140,13 +140,14 @@ namespace DevX85 {
                             case 'i':
                                 genId = reader.ReadBoolean();
                                 idcheckBox.Checked = genId;
-                                idOffsetUpDown.Value = reader.ReadInt16();
+                                idOffsetUpDown.Value = reader.ReadUInt16();
 
                                 break;
                         }
                     }
                 }
-            } catch (Exception) {
+            } catch (Exception ex) {
+                MessageBox.Show("Soubor " + Path.GetFileName(this.FileName) + " nelze celý načíst: " + ex.Message, "Chyba");
             }
 
             // Filling the controls above fires their change handlers, which set Changed. Resetting
@@ -204,8 +205,9 @@ namespace DevX85 {
                 writer.Write(genTable);
                 writer.Write('i');   // -- generování id do tabulky
                 writer.Write(genId);
-                // The offset is stored as Int16 to match the ReadInt16 in LoadData.
-                writer.Write((short)idOffsetUpDown.Value);
+                // The offset is stored as UInt16, which holds the control's whole 0..65535 range, to
+                // match the ReadUInt16 in LoadData.
+                writer.Write((ushort)idOffsetUpDown.Value);
 
                 writer.Close();
             }
@@ -336,7 +338,8 @@ namespace DevX85 {
         private void spriteToBitmap() {
             try {
                 using (Graphics g = Graphics.FromImage(spriteControl.BMP)) {
-                    g.FillRectangle(new SolidBrush(Globals.currentTheme.ControlColor), spriteControl.ClientRectangle);
+                    using (Brush back = new SolidBrush(Globals.currentTheme.ControlColor))
+                        g.FillRectangle(back, spriteControl.ClientRectangle);
                     if (currentSprite == null)
                         return;
 
@@ -601,6 +604,7 @@ namespace DevX85 {
                 spriteList.Invalidate();
                 spriteToBitmap();
                 updateTextData();
+                this.Changed = true;
             }
         }
 

@@ -21,9 +21,8 @@ namespace DevX85
 			byte[] data;
 			getDataV(ref s.data,out data);
 			
-			// Because total length = width*height, this passes when either dimension is a multiple
-			// of 16, not only the height.
-			if (data.Length % 16 != 0)
+			// Only the height decides, since each column is cut into strips 16 rows tall.
+			if (s.height % 16 != 0)
 			{
 				sb.AppendLine(" ; height must be 16 multiple");
 				return sb.ToString();
@@ -34,8 +33,8 @@ namespace DevX85
 			for (int i=0; i<data.Length; i++)
 			{
 				if (nb==0) {sb.AppendLine();sb.Append(" db ");}
-				// Regroups column data into strips 16 rows tall; the modulo keeps the index inside
-				// the array.
+				// Regroups column data into strips 16 rows tall; (i/16)*height runs a whole array
+				// length further for each strip, which the modulo takes off again.
 				int y = (i % 16) + ((i/16)*s.height) + ((i/(16*s.width))*16);
 				y = y % data.Length;
 				sb.AppendFormat("0{0:X2}H",data[y]);

@@ -114,8 +114,10 @@ namespace DevX85
                 {
                     int b = 0;
 					// The last block in a row may be narrower than 6 pixels; for example width 20
-					// gives blocks of 6, 6, 6 and 2.
+					// gives blocks of 6, 6, 6 and 2. Its unused samples are cleared, so nothing of
+					// the previous block is counted.
 					int chunk_cnt = Math.Min(6, bitmap.Width - x / 4);
+					Array.Clear(sum, 0, sum.Length);
 					for (int p = 0; p < chunk_cnt; p++)
 					{
 						int pixel = currentLine + (p % 6) * 4;
@@ -124,15 +126,15 @@ namespace DevX85
 						red[p] = result[pixel + 1 + x];
 						brightblue[p] = result[pixel + 2 + x];
 						// Weighted brightness per pixel, used only relative to the block average.
-						sum[p] = green[p] * 30 + red[p] * 58 + brightblue[p] * 12;
+						sum[p] = green[p] * 12 + red[p] * 58 + brightblue[p] * 30;
 						green[p + 6] = result[pixel2 + x];
 						red[p + 6] = result[pixel2 + 1 + x];
 						brightblue[p + 6] = result[pixel2 + 2 + x];
-						sum[p + 6] = green[p + 6] * 30 + red[p + 6] * 58 + brightblue[p + 6] * 12;
+						sum[p + 6] = green[p + 6] * 12 + red[p + 6] * 58 + brightblue[p + 6] * 30;
 						b += sum[p] + sum[p + 6];
 					}
 					// odfiltrování černé a "skoro černé"
-					int avgSum = b / 12;
+					int avgSum = b / (chunk_cnt * 2);
 					for (int i = 0; i < 12; i++)
                     {
                         if (sum[i] < avgSum)
@@ -245,13 +247,17 @@ namespace DevX85
 						{
 							load(br);
 						}
+						changed = true;
 						return;
 					}
 				}
 			}
 			if (System.Windows.Forms.Clipboard.ContainsImage())
 			{
-				var img = ConvertToColorace(new Bitmap(System.Windows.Forms.Clipboard.GetImage()));
+				Bitmap img;
+				using (Image clip = System.Windows.Forms.Clipboard.GetImage())
+				using (Bitmap copy = new Bitmap(clip))
+					img = ConvertToColorace(copy);
 				// Pasted images always come in as 6-pixel mode, one cell per 6 pixels rounded up,
 				// e.g. 20 pixels wide gives 4 cells. Height is clamped by the height setter.
 				mode = MODE6;
@@ -304,6 +310,7 @@ namespace DevX85
 						setPixelColor(x * 6, y, a8_to_cc[most_present]);
 					}
 				}
+				img.Dispose();
 
 			}
 			changed = true;
@@ -323,10 +330,13 @@ namespace DevX85
 			using (Graphics g = Graphics.FromImage(thumb))
 			{
 				g.FillRectangle(Brushes.Teal, 0, 0, tilew, tileh - 2);
-				StringFormat f = new StringFormat();
-				f.LineAlignment = StringAlignment.Center;
-				f.Alignment = StringAlignment.Center;
-				g.DrawString(Name, new Font("Tahoma", 10, FontStyle.Bold), Brushes.LightGray, new RectangleF(0, tileh - 20, tilew, 20), f);
+				using (StringFormat f = new StringFormat())
+				using (Font font = new Font("Tahoma", 10, FontStyle.Bold))
+				{
+					f.LineAlignment = StringAlignment.Center;
+					f.Alignment = StringAlignment.Center;
+					g.DrawString(Name, font, Brushes.LightGray, new RectangleF(0, tileh - 20, tilew, 20), f);
+				}
 
 
 				// Thumbnails never show the dim colours of unset pixels, whatever the editor
@@ -509,10 +519,9 @@ namespace DevX85
 			s.exportHeight = exportHeight;
 			s.exportWidth = exportWidth;
 			s.mode = mode;
-			// Copies the first 48 * 256 elements in row-major order, which is the first 48 cells
-			// with all of their rows.
-			Array.Copy(data, s.data, 48 * 256);
-			Array.Copy(mask, s.mask, 48 * 256);
+			// Copies all 64 cells with all of their rows, since MODE8 uses cells past 48.
+			Array.Copy(data, s.data, data.Length);
+			Array.Copy(mask, s.mask, mask.Length);
 			s.export = export;
 			return s;
 		}
@@ -783,6 +792,17 @@ namespace DevX85
 					mask[x, y] = mask[x, height - 1 - y];
 					mask[x, height - 1 - y] = ib;
 				}
+				// On an even height the rows of each pair come back swapped, so the attribute
+				// halves are swapped back: the upper colour bits belong in the even row.
+				if (height % 2 == 0)
+				{
+					for (int y = 0; y < height; y += 2)
+					{
+						byte ii = data[x, y];
+						data[x, y] = (byte)((ii & 0b111111) | (data[x, y + 1] & 0b11000000));
+						data[x, y + 1] = (byte)((data[x, y + 1] & 0b111111) | (ii & 0b11000000));
+					}
+				}
 			}
 			changed = true;
 		}
@@ -977,10 +997,12 @@ namespace DevX85
 		/// <summary>
 		/// Reads tagged fields until ID_END; unknown IDs are skipped without reading their payload.
 		/// ID_WIDTH and ID_HEIGHT must come before the data blocks, since those loops use them.
+		/// A block without ID_USEMASK has no mask, as save() writes it.
 		/// </summary>
 		public void load(BinaryReader br)
 		{
 			bool cnt = false;
+			useMask = false;
 			while (!cnt)
 			{
 				char id = br.ReadChar();
@@ -990,7 +1012,9 @@ namespace DevX85
 						Name = br.ReadString();
 						break;
 					case ID_WIDTH://počet tilesů, ne bytů
-						width = br.ReadInt32();
+						// Not clamped by the width setter: MODE8 saves up to 64 cells, e.g. 48 bytes
+						// give 64 cells.
+						_width = br.ReadInt32();
 						break;
 					case ID_HEIGHT:
 						height = br.ReadInt32();

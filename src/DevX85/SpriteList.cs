@@ -61,7 +61,7 @@ namespace DevX85
 		public int TileSize
 		{
 			get { return tileSize; }
-			set { tileSize = value; Invalidate(); }
+			set { tileSize = value; updateVerticalOffset(); Invalidate(); }
 		}
 
 		public ColoredScrollBar VerticalScrollBar
@@ -130,7 +130,7 @@ namespace DevX85
 
 		/// <summary>
 		/// Moves the view as little as possible so that the whole selected tile is visible; the top
-		/// edge takes priority when the tile is taller than the control.
+		/// edge takes priority when the tile is taller than the control. The scroll bar follows.
 		/// </summary>
 		public void EnsureVisibility()
 		{
@@ -147,6 +147,7 @@ namespace DevX85
 			}
 			if (verticalOffset < 0)
 				verticalOffset = 0;
+			updateScrollbar();
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
@@ -164,7 +165,8 @@ namespace DevX85
 				{
 					e.Graphics.DrawImage(s.getThumb(tileSize, tileSize), 0, visibleOffsetTop);
 					if (i == selected)
-						e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(60, 0, 0, 255)), new Rectangle(0, visibleOffsetTop, tileSize, tileSize));
+						using (Brush sel = new SolidBrush(Color.FromArgb(60, 0, 0, 255)))
+							e.Graphics.FillRectangle(sel, new Rectangle(0, visibleOffsetTop, tileSize, tileSize));
 				}
 				visibleOffsetTop += tileSize;
 				if (visibleOffsetTop > Height)
@@ -173,9 +175,14 @@ namespace DevX85
 			xx.Dispose();
 		}
 
+		/// <summary>
+		/// The selection follows its sprite to the sprite's new place.
+		/// </summary>
 		public void sort()
 		{
+			Sprite s = SelectedSprite;
 			spriteList.Sort((x, y) => x.Name.CompareTo(y.Name));
+			selected = spriteList.IndexOf(s);
 		}
 
 		/// <summary>
@@ -199,8 +206,8 @@ namespace DevX85
 		}
 
 		/// <summary>
-		/// This changes selected directly, so no SelectItem event is raised and an empty list
-		/// leaves the selection at -1.
+		/// The next sprite, or the last one, becomes the selection and SelectItem is raised for it;
+		/// an empty list leaves the selection at -1.
 		/// </summary>
 		public void RemoveSelectedSprite()
 		{
@@ -209,6 +216,7 @@ namespace DevX85
 			spriteList.RemoveAt(selected);
 			if (selected >= spriteList.Count)
 				selected = spriteList.Count - 1;
+			OnSelectItem(selected, SelectedSprite);
 			Invalidate();
 			updateScrollbar();
 		}
@@ -237,12 +245,13 @@ namespace DevX85
 		}
 
 		/// <summary>
-		/// The selection and scroll bar are not reset here, so selected may point past the end
-		/// until it is next set.
+		/// Also drops the selection and brings the view and scroll bar back to the top.
 		/// </summary>
 		public void Clear()
 		{
 			spriteList.Clear();
+			selected = -1;
+			updateVerticalOffset();
 		}
 
 		protected void updateScrollbar()
