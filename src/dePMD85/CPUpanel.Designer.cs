@@ -475,6 +475,7 @@ namespace dePMD85 {
             this.hexEditor.Size = new System.Drawing.Size(401, 291);
             this.hexEditor.TabIndex = 0;
             this.hexEditor.AddressChanged += new HexEditor.AddressChangedHandler(this.hexEditor_AddressChanged);
+            this.hexEditor.MemoryChanged += new HexEditor.MemoryChangedHandler(this.hexEditor_MemoryChanged);
             // 
             // coloredScrollBar
             // 

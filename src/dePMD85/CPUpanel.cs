@@ -69,8 +69,8 @@ namespace dePMD85 {
         }
 
         /// <summary>
-        /// address[5] and address[7] are the rows just above and below the origin at row 6, so each
-        /// wheel notch scrolls by exactly one instruction, whatever its length.
+        /// address[5] and address[7] are the rows just above and below the row holding the origin at
+        /// row 6, so each wheel notch scrolls by one instruction, whatever its length.
         /// </summary>
         private void asm_MouseWheel(object sender, MouseEventArgs e) {
             if (e.Delta > 0) asmOrigin = address[5];
@@ -153,15 +153,17 @@ namespace dePMD85 {
                 }
                 strList.Add(string.Format(" #{0:X4}: {1} {2}", address & 0xffff, opcode, mnemonic));
                 instAddress.Add(address);
-                // middle is the list count just after the origin row was added, so the origin row
-                // sits at index middle - 1.
-                if (address == asmOrigin) middle = strList.Count;
+                // middle is the list count just after the last row starting at or before the origin
+                // was added, so the row holding the origin sits at index middle - 1, also when
+                // decoding steps over the origin inside an instruction.
+                if (address <= asmOrigin) middle = strList.Count;
                 i += len;
             }
             lbAsm.BeginUpdate();
             lbAsm.Items.Clear();
             // Shows 13 rows with the origin row at index 6, giving six instructions above and six
-            // below. This needs at least 7 decoded rows before the origin and 6 after it.
+            // below. Rows start 32 bytes before the origin and advance at most 3 bytes each, so at
+            // least 11 start at or before the origin and 9 after it, more than the 7 and 6 needed.
             for (int i = 0; i < 13; i++) {
                 lbAsm.Items.Add(strList[i + middle - 7]);
                 address[i] = instAddress[i + middle - 7];
@@ -397,7 +399,13 @@ namespace dePMD85 {
             try {
                 res = intFromHex(txt.Text);
             } catch (Exception) {
+                // Text that does not parse writes nothing: the box gets back the value it edits,
+                // whatever the undo restored.
                 txt.Undo();
+                if (txt == heAddressBox) txt.Text = "#" + hexEditor.Address.ToString("X4");
+                if (txt == heWriteBP) txt.Text = "#" + debugger.writeBreakPoint.ToString("X4");
+                update();
+                return;
             }
 
             // Values are clamped to 16 bits; A is further masked to 8 bits below.
@@ -431,6 +439,12 @@ namespace dePMD85 {
             buttonJump.Text = "#" +  ((d.readMemory(newAddress) + (d.readMemory(newAddress + 1) << 8)).ToString("X4"));
             // Keeps the scroll bar in step with the editor at 128 bytes per step.
             coloredScrollBar.Value = newAddress / 128;
+        }
+
+        private void hexEditor_MemoryChanged(object sender, int address, byte value) {
+            // The disassembly, the stack and the register labels show memory, so they are redrawn
+            // with the edited byte, which the debugger has already sent to the emulator.
+            update();
         }
 
         private void buttonJump_Click(object sender, EventArgs e) {

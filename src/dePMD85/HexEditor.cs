@@ -210,15 +210,16 @@ namespace dePMD85
 
         /// <summary>
         /// Keeps row within 0..8191 and startline within 0..8176 (8192 - 16), then scrolls so row
-        /// stays on screen.
+        /// stays on screen. Only a row above the first one puts the cursor on address 0.
         /// </summary>
         private void updateStartline()
         {
-            if ((row < 0) || (startline < 0))
+            if (row < 0)
             {
                 row = startline = column = 0;
                 return;
             };
+            if (startline < 0) startline = 0;
             if ((row > 8191) || (startline > 8176))
             {
                 row = 8191;
@@ -317,6 +318,7 @@ namespace dePMD85
                 if (textMode && (e.KeyChar >= 32) && (e.KeyChar <= 126)) //do ram
                 {
                     d.writeToMemory(Address, (byte)e.KeyChar);
+                    OnMemoryChanged(Address, (byte)e.KeyChar);
                     moveRight();
                     this.Refresh();
                 }
@@ -340,6 +342,7 @@ namespace dePMD85
                             c = (byte)((c & 0xF) | (v << 4));
                         };
                         debugger.writeToMemory(Address, c);
+                        OnMemoryChanged(Address, c);
                         moveRight();
                         this.Refresh();
                     };

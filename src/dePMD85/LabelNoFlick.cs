@@ -76,6 +76,7 @@ namespace dePMD85
                 }
             }
             backgroundBrush.Dispose();
+            area.Dispose();
             base.OnPaint(e);
         }
     }

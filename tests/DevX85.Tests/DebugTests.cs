@@ -25,6 +25,17 @@ namespace DevX85.Tests
             Ide.Until(() => Ide.Field<int>(ed, "oldHighlightedLine") == line);
         }
 
+        // A failed run must not leave its session to the next test.
+        static void Quit()
+        {
+            if (Globals.debugger != null)
+            {
+                Globals.debugger.subscriber = null;
+                Globals.debugger.stop();
+                Globals.debugger = null;
+            }
+        }
+
         // Types into a panel box and presses Enter, which commits the value.
         static void Edit(CPUpanel cpu, string box, string text)
         {
@@ -95,12 +106,53 @@ namespace DevX85.Tests
             }
             finally
             {
-                if (Globals.debugger != null) // a failed run must not leave its session to the next test
-                {
-                    Globals.debugger.subscriber = null;
-                    Globals.debugger.stop();
-                    Globals.debugger = null;
-                }
+                Quit();
+            }
+        }
+
+        // Types keys into the memory editor at its cursor.
+        static void Type(CPUpanel cpu, string keys)
+        {
+            foreach (char c in keys) Ide.Call(cpu.hexEdit, "OnKeyPress", new KeyPressEventArgs(c));
+        }
+
+        [Fact]
+        public void PanelKeepsRegistersOnBadTextShowsMemoryEditsAndScrolls()
+        {
+            using (MainForm f = Ide.Open(out string project))
+            try
+            {
+                var ed = (AsmEditor)Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+                CPUpanel cpu = Ide.Field<CPUpanel>(f, "cpuPanel");
+                ListBox asm = Ide.Field<ListBox>(cpu, "lbAsm");
+                ed.fctb.Selection.Start = new Place(0, 7);
+                Menu(f, "breakpointToolStripMenuItem");
+                Menu(f, "přeložitASpustitToolStripMenuItem");
+                Paused(ed, 7);
+
+                Edit(cpu, "hexBoxBC", "#");                     // all digits deleted
+                Assert.Equal("#0A00", Ide.Field<TextBox>(cpu, "hexBoxBC").Text);
+                Assert.Equal(0x0A00, Globals.debugger.cpu.BC);
+
+                Edit(cpu, "heAddressBox", "#4000");             // a click on the track under the thumb
+                var bar = Ide.Field<DevX85.ColoredScrollbar.ColoredScrollBar>(cpu, "coloredScrollBar");
+                var click = new MouseEventArgs(MouseButtons.Left, 1, 8, bar.Height - 5, 0);
+                Ide.Call(bar, "OnMouseDown", click);
+                Ide.Call(bar, "OnMouseUp", click);
+                Assert.Equal(0x4000 / 128, bar.Value);
+
+                Edit(cpu, "heAddressBox", "#000C");             // DCR B → DCR C shows at once
+                Type(cpu, "0D");
+                Assert.Equal(" #000C: 0D     DCR  C", asm.Items[8]);
+
+                Edit(cpu, "heAddressBox", "#0013");             // 32 bytes of 01 (LXI B,0101) after the code
+                Type(cpu, string.Concat(Enumerable.Repeat("01", 32)));
+                for (int i = 0; i < 18; i++) Ide.Call(asm, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 9, 9, -120));
+                Assert.Equal(" #0032: 010000 LXI  B,0000", asm.Items[6]);
+            }
+            finally
+            {
+                Quit();
             }
         }
 

@@ -58,6 +58,31 @@ namespace DevX85.Tests
         }
 
         [Fact]
+        public void TabSwitchReportsThePreviousTabAndPaintsWithoutColors()
+        {
+            using (MainForm f = Ide.Open(out string project))
+            {
+                var tabs = Ide.Field<DevX85.TabControl.ColoredTabControl>(f, "coloredTabControl");
+                string main = Path.Combine(Globals.project.SourcePath, "main.asm");
+                Ide.Call(f, "doEdit", main);
+                Ide.Call(f, "doEdit", Globals.SETUP_TITLE);
+                int setup = tabs.ActivePage, old = -2;
+                tabs.BookmarkActivating += (s, index, data, oldindex) => old = oldindex;
+                Ide.Call(f, "doEdit", main);   // the open file's tab is selected again
+                Assert.Equal(setup - 1, tabs.ActivePage);
+                Assert.Equal(setup, old);
+
+                tabs.ActiveColor = null;       // no colour: the strip paints no platform
+                tabs.TabPageColor = null;
+                using (var shot = new System.Drawing.Bitmap(tabs.Width, tabs.Height))
+                {
+                    tabs.DrawToBitmap(shot, tabs.ClientRectangle);
+                    Assert.Equal(tabs.BackColor.ToArgb(), shot.GetPixel(1, tabs.Height - 1).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
         public void ManualAddressAndProjectFolderGoToTheSystemOpener()
         {
             string log = Path.Combine(Path.GetTempPath(), "devx85-" + Guid.NewGuid().ToString("N"));

@@ -205,7 +205,9 @@ namespace DevX85.ColoredScrollbar
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
-            // A drag starts only on the thumb. Clicks on the track do nothing.
+            // A drag starts only on the thumb, from where the thumb is. Clicks on the track do
+            // nothing.
+            dragThumbPosition = thumbPosition;
             if (thumbRect.Contains(e.Location))
             {
                 thumbDrag = true;
@@ -218,10 +220,14 @@ namespace DevX85.ColoredScrollbar
         {
             thumbDrag = false;
             mouseHover = false;
-            // Commits the drag offset, then derives the position back from the snapped value so
-            // the thumb settles on a step.
-            thumbPosition = dragThumbPosition;
-            updateValue(thumbPosition);
+            // Commits the offset of a drag that moved the thumb, then derives the position back from
+            // the snapped value so the thumb settles on a step. A click that moved nothing leaves
+            // the value as it is.
+            if (dragThumbPosition != thumbPosition)
+            {
+                thumbPosition = dragThumbPosition;
+                updateValue(thumbPosition);
+            }
             updateThumbPosition();
             this.Invalidate();
         }

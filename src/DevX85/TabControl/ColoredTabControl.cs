@@ -44,7 +44,7 @@ namespace DevX85.TabControl
 
 
         private List<Page> pages = new List<Page>();
-        private int selectedPage = 1;
+        private int selectedPage = -1;
         private int firstPage = 1;
         private const int buttonWidth = 20;
         /// <summary>
@@ -135,7 +135,7 @@ namespace DevX85.TabControl
 
 
         /// <summary>
-        /// Stays -1 once the last tab has been removed.
+        /// -1 before the first tab is added and once the last tab has been removed.
         /// </summary>
         public int ActivePage
         {
@@ -225,7 +225,7 @@ namespace DevX85.TabControl
                 return;
             if (selectedPage != index)
             {
-                int o = index;
+                int o = selectedPage;
                 this.selectedPage = index;
                 OnBookmarkActivating(index, pages[index].data, o);
                 this.Refresh();
@@ -384,12 +384,14 @@ namespace DevX85.TabControl
         protected override void OnPaint(PaintEventArgs e)
         {
             // background
-            e.Graphics.FillRectangle(
-                new SolidBrush(this.BackColor),
-                e.ClipRectangle);
+            using (Brush backBrush = new SolidBrush(this.BackColor))
+                e.Graphics.FillRectangle(
+                    backBrush,
+                    e.ClipRectangle);
 
-            using (Brush activeBrush = new SolidBrush(this.activeColor.Value))
-            using (Brush normalBrush = new SolidBrush(this.tabPageColor.Value))
+            // A null colour gives a transparent brush, so nothing is painted in it.
+            using (Brush activeBrush = new SolidBrush(this.activeColor.GetValueOrDefault()))
+            using (Brush normalBrush = new SolidBrush(this.tabPageColor.GetValueOrDefault()))
             using (Brush textBrush = new SolidBrush(this.ForeColor))
             {
                 // platform
@@ -451,6 +453,9 @@ namespace DevX85.TabControl
                         e.Graphics.DrawString("3", marlettFont,
                             leftButtonHover ? activeBrush : normalBrush,
                             0, this.Height / 2 - platformHeight, sf);
+                    sf.Dispose();
+                    marlettFont.Dispose();
+                    boldFont.Dispose();
                 }
             }
         }
