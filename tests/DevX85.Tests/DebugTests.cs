@@ -45,18 +45,25 @@ namespace DevX85.Tests
             Ide.Call(tb, "OnKeyPress", new KeyPressEventArgs('\r'));
         }
 
+        // Opens main.asm, sets F9 on "loop: call store" and runs F5 to the pause there.
+        static AsmEditor PausedAtLoop(MainForm f)
+        {
+            var ed = (AsmEditor)Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+            ed.fctb.Selection.Start = new Place(0, 7);
+            Menu(f, "breakpointToolStripMenuItem");
+            Menu(f, "přeložitASpustitToolStripMenuItem");
+            Paused(ed, 7);
+            return ed;
+        }
+
         [Fact]
         public void BreakpointStepsRunEditsAndStop()
         {
             using (MainForm f = Ide.Open(out string project))
             try
             {
-                var ed = (AsmEditor)Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+                AsmEditor ed = PausedAtLoop(f);
                 CPUpanel cpu = Ide.Field<CPUpanel>(f, "cpuPanel");
-                ed.fctb.Selection.Start = new Place(0, 7);
-                Menu(f, "breakpointToolStripMenuItem");        // F9 on "loop: call store"
-                Menu(f, "přeložitASpustitToolStripMenuItem");  // F5
-                Paused(ed, 7);
                 Assert.True(Ide.Field<Panel>(f, "debugPanel").Visible);
                 Assert.True(ed.fctb.ReadOnly);
                 Assert.Equal("#0008", Ide.Field<TextBox>(cpu, "hexBoxPC").Text);
@@ -122,13 +129,9 @@ namespace DevX85.Tests
             using (MainForm f = Ide.Open(out string project))
             try
             {
-                var ed = (AsmEditor)Ide.Call(f, "doEdit", Path.Combine(Globals.project.SourcePath, "main.asm"));
+                PausedAtLoop(f);
                 CPUpanel cpu = Ide.Field<CPUpanel>(f, "cpuPanel");
                 ListBox asm = Ide.Field<ListBox>(cpu, "lbAsm");
-                ed.fctb.Selection.Start = new Place(0, 7);
-                Menu(f, "breakpointToolStripMenuItem");
-                Menu(f, "přeložitASpustitToolStripMenuItem");
-                Paused(ed, 7);
 
                 Edit(cpu, "hexBoxBC", "#");                     // all digits deleted
                 Assert.Equal("#0A00", Ide.Field<TextBox>(cpu, "hexBoxBC").Text);
@@ -176,6 +179,7 @@ namespace DevX85.Tests
                 finally
                 {
                     File.Move(exe + ".pryc", exe);
+                    Quit();
                 }
             }
         }
