@@ -107,8 +107,8 @@ namespace DevX85 {
         /// <summary>
         /// Reads the project file written by SaveData: an Int32 sprite count, each sprite's own
         /// data, then tagged options ('t' followed by a bool; 'i' followed by a bool and a UInt16
-        /// offset) until the end of the stream. Any exception stops loading with a message and
-        /// keeps whatever was read so far.
+        /// offset) until the end of the stream. Any exception stops loading, with a message unless
+        /// the file is empty, and keeps whatever was read so far.
         /// </summary>
         public override void LoadData() {
             spriteList.Clear();
@@ -147,7 +147,9 @@ namespace DevX85 {
                     }
                 }
             } catch (Exception ex) {
-                MessageBox.Show("Soubor " + Path.GetFileName(this.FileName) + " nelze celý načíst: " + ex.Message, "Chyba");
+                // A new file is empty and loads as no sprites, without a message.
+                if (new FileInfo(this.FileName).Length > 0)
+                    MessageBox.Show("Soubor " + Path.GetFileName(this.FileName) + " nelze celý načíst: " + ex.Message, "Chyba");
             }
 
             // Filling the controls above fires their change handlers, which set Changed. Resetting
