@@ -485,13 +485,49 @@ namespace DevX85
                     continue;
                 }
 
+                // Here a semicolon inside a quoted string, honouring backslash escapes, is not
+                // taken as the comment start, on lines with a label or without.
+                int icom = -1;
+                bool quote = false;
+                bool esc = false;
+                for (int i = 0; i < l.Length; i++)
+                {
+                    if (quote)
+                    {
+                        if (esc)
+                        {
+                            esc = false;
+                        }
+                        else
+                        if (l[i] == '\\')
+                        {
+                            esc = true;
+                        }
+                        else
+                        if (l[i] == '"')
+                        {
+                            quote = false;
+                        }
+                    }
+                    else
+                    {
+                        if (l[i] == '"')
+                        {
+                            quote = true;
+                        }
+                        else
+                        if(l[i]==';')
+                        {
+                            icom = i;
+                            break;
+                        }
+                    }
+                }
+
                 // A line starting with any non-space character, including a tab, is treated as
                 // having a label.
                 if (l[0]!=' ')
                 {
-                    // As below, a semicolon inside a quoted string is not the comment start.
-                    Match code = Regex.Match(l, @"^([^"";]|""(\\.|[^""\\])*""?)*");
-                    int icom = code.Length < l.Length ? code.Length : -1;
                     string comment = String.Empty;
                     StringBuilder sn = new StringBuilder();
                     string[] ls;
@@ -526,46 +562,8 @@ namespace DevX85
                     sb.Append(String.Format("{0,-40}{1}", sn.ToString(), comment).TrimEnd() + "\n");
                     continue;
                 }
-                // Here a semicolon inside a quoted string, honouring backslash escapes, is not
-                // taken as the comment start.
                 if (l[0]==' ')
                 {
-                    int icom = -1;
-                    bool quote = false;
-                    bool esc = false;
-                    for (int i = 0; i < l.Length; i++)
-                    {
-                        if (quote)
-                        {
-                            if (esc)
-                            {
-                                esc = false;
-                            }
-                            else
-                            if (l[i] == '\\')
-                            {
-                                esc = true;
-                            }
-                            else
-                            if (l[i] == '"')
-                            {
-                                quote = false;
-                            }
-                        }
-                        else
-                        {
-                            if (l[i] == '"')
-                            {
-                                quote = true;
-                            }
-                            else
-                            if(l[i]==';')
-                            {
-                                icom = i;
-                                break;
-                            }
-                        }
-                    }
                     string comment = String.Empty;
                     string[] ls;
                     if (icom != -1)
