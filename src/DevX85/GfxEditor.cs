@@ -87,8 +87,7 @@ namespace DevX85 {
             /// data with the original.
             /// </summary>
             public override object Clone() {
-                var item = new SpriteItem(new Sprite()) { Text = this.Text };
-                return item;
+                return new SpriteItem(new Sprite()) { Text = this.Text };
             }
 
         }
@@ -261,7 +260,7 @@ namespace DevX85 {
                 tbName.Text = sprite.Name;
                 wControl.Value = sprite.width;
                 hControl.Value = sprite.height;
-                modeCheckBox.Checked = sprite.mode == 1;
+                modeCheckBox.Checked = sprite.mode == Sprite.MODE8;
                 colorCheckBox.Checked = sprite.useColors;
                 maskCheckBox.Checked = sprite.useMask;
                 widthCheckBox.Checked = sprite.exportWidth;
@@ -448,7 +447,7 @@ namespace DevX85 {
             // disabled.
             colorCheckBox.Enabled = !modeCheckBox.Checked;
             if (currentSprite != null) {
-                currentSprite.mode = modeCheckBox.Checked ? 1 : 0;
+                currentSprite.mode = modeCheckBox.Checked ? Sprite.MODE8 : Sprite.MODE6;
                 this.Changed = true;
                 currentSprite.changed = true;
                 spriteList.Invalidate();
