@@ -100,9 +100,9 @@ namespace DevX85
             System.Runtime.InteropServices.Marshal.Copy(Scan0, result, 0, result.Length);
             int height = filter.Height;
             int width = filter.Width * bypl;
-            int[] brightblue = new int[12];
+            int[] red = new int[12];
+			int[] blue = new int[12];
 			int[] green = new int[12];
-			int[] red = new int[12];
 			int[] sum = new int[12];
             for (int y = 0; y < height; y += 2)
             {
@@ -112,7 +112,7 @@ namespace DevX85
                 var nextLine = (y + 1 < height) ?  currentLine + filter.Stride : currentLine;
                 for (int x = 0; x < width; x += 4 * 6)
                 {
-                    int b = 0;
+                    int blockSum = 0;
 					// The last block in a row may be narrower than 6 pixels; for example width 20
 					// gives blocks of 6, 6, 6 and 2. Its unused samples are cleared, so nothing of
 					// the previous block is counted.
@@ -122,26 +122,26 @@ namespace DevX85
 					{
 						int pixel = currentLine + (p % 6) * 4;
 						int pixel2 = nextLine + (p % 6) * 4;
-						green[p] = result[pixel + x];
-						red[p] = result[pixel + 1 + x];
-						brightblue[p] = result[pixel + 2 + x];
+						blue[p] = result[pixel + x];
+						green[p] = result[pixel + 1 + x];
+						red[p] = result[pixel + 2 + x];
 						// Weighted brightness per pixel, used only relative to the block average.
-						sum[p] = green[p] * 12 + red[p] * 58 + brightblue[p] * 30;
-						green[p + 6] = result[pixel2 + x];
-						red[p + 6] = result[pixel2 + 1 + x];
-						brightblue[p + 6] = result[pixel2 + 2 + x];
-						sum[p + 6] = green[p + 6] * 12 + red[p + 6] * 58 + brightblue[p + 6] * 30;
-						b += sum[p] + sum[p + 6];
+						sum[p] = blue[p] * 12 + green[p] * 58 + red[p] * 30;
+						blue[p + 6] = result[pixel2 + x];
+						green[p + 6] = result[pixel2 + 1 + x];
+						red[p + 6] = result[pixel2 + 2 + x];
+						sum[p + 6] = blue[p + 6] * 12 + green[p + 6] * 58 + red[p + 6] * 30;
+						blockSum += sum[p] + sum[p + 6];
 					}
 					// odfiltrování černé a "skoro černé"
-					int avgSum = b / (chunk_cnt * 2);
+					int avgSum = blockSum / (chunk_cnt * 2);
 					for (int i = 0; i < 12; i++)
                     {
                         if (sum[i] < avgSum)
                         {
+                            blue[i] = 0;
                             green[i] = 0;
                             red[i] = 0;
-                            brightblue[i] = 0;
                             sum[i] = 0;
                         }
 					}
@@ -161,13 +161,13 @@ namespace DevX85
 							for (int c = 1; c < 8; c++)
 							{
 								// převést na barvy Coracea 
-								int pb = green[i];
+								int pb = blue[i];
 								if ((c & 1) != 0)
 									pb -= MAX_COLOR;
-								int pg = red[i];
+								int pg = green[i];
 								if ((c & 2) != 0)
 									pg -= MAX_COLOR;
-								int pr = brightblue[i];
+								int pr = red[i];
 								if ((c & 4) != 0)
 									pr -= MAX_COLOR;
 								int EL_B = pb * pb + pg * pg + pr * pr;
@@ -623,22 +623,22 @@ namespace DevX85
 			else
 			{
 				int bx = x / 6;
-				int c1 = y & (0x7fffffff - 1);
+				int evenY = y & (0x7fffffff - 1);
 				int c = x % 6;
 				if ((data[bx, y] & (1 << c)) != 0)
 				{
-					int index = (data[bx, c1] >> 4) & 12;
-					if (c1 + 1 < height)
-						index |= (data[bx, c1 + 1] >> 6) & 3;
+					int index = (data[bx, evenY] >> 4) & 12;
+					if (evenY + 1 < height)
+						index |= (data[bx, evenY + 1] >> 6) & 3;
 
 
 					return colorAce[index];
 				}
 				else if (showBlackColor)
 				{
-					int index = (data[bx, c1] >> 4) & 12;
-					if (c1 + 1 < height)
-						index |= (data[bx, c1 + 1] >> 6) & 3;
+					int index = (data[bx, evenY] >> 4) & 12;
+					if (evenY + 1 < height)
+						index |= (data[bx, evenY + 1] >> 6) & 3;
 
 
 					return colorAceDark[index];
@@ -1001,9 +1001,9 @@ namespace DevX85
 		/// </summary>
 		public void load(BinaryReader br)
 		{
-			bool cnt = false;
+			bool done = false;
 			useMask = false;
-			while (!cnt)
+			while (!done)
 			{
 				char id = br.ReadChar();
 				switch (id)
@@ -1054,7 +1054,7 @@ namespace DevX85
 						_useColors = br.ReadBoolean();
 						break;
 					case ID_END:
-						cnt = true;
+						done = true;
 						break;
 				}
 			}
