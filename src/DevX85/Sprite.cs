@@ -189,11 +189,11 @@ namespace DevX85
 					}
 					int bypv = 0, bypvg = 0, bypvr = 0;
 					if ((nejcetnejsi & 1) != 0)
-						bypv = 255;
+						bypv = MAX_COLOR;
                     if ((nejcetnejsi & 2) != 0)
-						bypvg = 255;
+						bypvg = MAX_COLOR;
                     if ((nejcetnejsi & 4) != 0)
-						bypvr = 255;
+						bypvr = MAX_COLOR;
 					// zapíše nejčetnější barvu na místo obou pixel (je to 6x2)
 					for (int p = 0; p < chunk_cnt; p++)
 					{
@@ -358,8 +358,8 @@ namespace DevX85
 					g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
 					g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
 					// vypočítat scalling
-					float scallW = (float)(tilew - 18) / (float)pixelwidth;
-					float scallH = (float)(tileh - 18) / (float)height;
+					float scallW = (float)(tilew - 18) / pixelwidth;
+					float scallH = (float)(tileh - 18) / height;
 					float scallF = Math.Min(scallW, scallH);
 					g.DrawImage(img, (tilew - pixelwidth * scallF) / 2.0f, (tileh - 18 - height * scallF) / 2.0f, pixelwidth * scallF, height * scallF);
 				}
