@@ -23,9 +23,9 @@ namespace DevX85
 		private void exblock(int x, int y)
 		{
 			if (x<0 || y<0 || x>47 || y>383) return;
-			bool rightside = true;
-			for (int i=0;i<8;i++) rightside = rightside && (dd[x,y+i] == 0);
-			if (rightside) return;
+			bool empty = true;
+			for (int i=0;i<8;i++) empty = empty && (dd[x,y+i] == 0);
+			if (empty) return;
 			// Subtracting 64 undoes the padding, so y=64 is screen row 0.
 			int pos = 0xc000 + x + ((y-64)*64);
 			ms.WriteByte((byte)(pos/256));
@@ -42,25 +42,25 @@ namespace DevX85
 			
 			// Copies into a buffer padded by 64 rows on both sides so the spiral can step outside
 			// the picture without an index error.
-			for (int y=0;y<48;y++)
-			for (int x=0;x<256;x++)
-			dd[y,x+64] = s.data[y,x];
+			for (int x=0;x<48;x++)
+			for (int y=0;y<256;y++)
+			dd[x,y+64] = s.data[x,y];
 			
 			ms = new MemoryStream();
 			int cx = 24;
 			int cy = 192;
-			int id = 1;
+			int arm = 1;
 			exblock(cx,cy);
 			// Spirals outward from the centre in 8-row steps with growing arm lengths, so blocks
 			// come out nearest the middle first; it stops once the position leaves the buffer.
 			while (cx>=0 && cy>=0 && cx<48 && cy<384)
 			{
-				for (int i=0;i<id;i++) exblock(--cx,cy);
-				for (int i=0;i<id;i++) exblock(cx,cy-=8);
-				id++;
-				for (int i=0;i<id;i++) exblock(++cx,cy);
-				for (int i=0;i<id;i++) exblock(cx,cy+=8);
-				id++;
+				for (int i=0;i<arm;i++) exblock(--cx,cy);
+				for (int i=0;i<arm;i++) exblock(cx,cy-=8);
+				arm++;
+				for (int i=0;i<arm;i++) exblock(++cx,cy);
+				for (int i=0;i<arm;i++) exblock(cx,cy+=8);
+				arm++;
 			}
 			
 			byte[] data = ms.ToArray();

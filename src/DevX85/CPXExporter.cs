@@ -56,7 +56,7 @@ namespace DevX85
 				// pattern is copied from the bytes just before pos.
 				int i = sprdata.Length-pos > 8? 8: sprdata.Length-pos;
 				i = i>pos?pos:i;
-				int maxcount = 0, bestsize = 0, bestrepeat = 0;
+				int maxcount = 0, bestreps = 0, bestlen = 0;
 				while (i > 0)
 				{
 					int maxc = (sprdata.Length-pos)/i;
@@ -77,8 +77,8 @@ namespace DevX85
 					if (jj*i > maxcount)
 					{
 						maxcount = i * jj;
-						bestsize = jj;
-						bestrepeat = i;
+						bestreps = jj;
+						bestlen = i;
 					}
 					i--;
 				}
@@ -121,7 +121,7 @@ namespace DevX85
 				}
 				else if (maxcount > 1)
 				{
-					ms.WriteByte((byte)(128 + ((bestsize-1)<<3) + (bestrepeat-1)));
+					ms.WriteByte((byte)(128 + ((bestreps-1)<<3) + (bestlen-1)));
 					pos += maxcount;
 				}
 				else

@@ -24,23 +24,23 @@ namespace DevX85
 			
 			// Rounds the height up to a multiple of 4: 13 gives 16. Rows past the real height are
 			// written as 0.
-			int sxx6 = (sprite.height + 3) & 0xfffffc;
-			int sxx5 = sxx6;
+			int paddedHeight = (sprite.height + 3) & 0xfffffc;
+			int linecount = paddedHeight;
 			
-			if (sxx5 > 20) sxx5 = 20;
+			if (linecount > 20) linecount = 20;
 			
-			for (int i=0; i<s.width*sxx6; i++)
+			for (int i=0; i<s.width*paddedHeight; i++)
 			{
-				int mpos=0;
+				int val=0;
 				// Within each column, the output takes every fourth row, then starts again one row
 				// lower: for padded height 8 the order is 0,4,1,5,2,6,3,7.
-				int xx = (i*4)%sxx6+(i*4/sxx6)%4;
-				if (xx<sprite.height) mpos = sprdata[xx+(i/sxx6)*sprite.height];
+				int xx = (i*4)%paddedHeight+(i*4/paddedHeight)%4;
+				if (xx<sprite.height) val = sprdata[xx+(i/paddedHeight)*sprite.height];
 				
 				if (nb==0) {sb.AppendLine();sb.Append(" db ");}
-				sb.AppendFormat("0{0:X2}H",mpos);
+				sb.AppendFormat("0{0:X2}H",val);
 				nb++;
-				if (nb<sxx5 && i<(s.width*sxx6)-1) sb.Append(",");
+				if (nb<linecount && i<(s.width*paddedHeight)-1) sb.Append(",");
 				else nb=0;
 			}
 			sb.AppendLine();
