@@ -26,7 +26,7 @@ namespace DevX85
 		{
 			s = sprite;
 			StringBuilder sb=new StringBuilder("");
-			if (s.mode == 1)
+			if (s.mode == Sprite.MODE8)
 			{
 				sb.Append("; Pouze pro 6px/bajt!\n");
 				sb.AppendLine();

@@ -116,7 +116,7 @@ namespace DevX85
 		protected void getData(ref byte[,] p, out byte[] d)
 		{
 			d = new byte[s.width * s.height];
-			if (s.mode == 0)
+			if (s.mode == Sprite.MODE6)
 			{
 				for (int y = 0; y < s.height; y++)
 				{
@@ -152,7 +152,7 @@ namespace DevX85
 		protected void getMaskedData(ref byte[,] p, out byte[] d)
 		{
 			d = new byte[s.width * s.height];
-			if (s.mode == 0)
+			if (s.mode == Sprite.MODE6)
 			{
 				for (int y = 0; y < s.height; y++)
 				{
@@ -189,7 +189,7 @@ namespace DevX85
 		protected void getDataV(ref byte[,] p, out byte[] d)
 		{
 			d = new byte[s.width * s.height];
-			if (s.mode == 0)
+			if (s.mode == Sprite.MODE6)
 			{
 				for (int y = 0; y < s.height; y++)
 				{

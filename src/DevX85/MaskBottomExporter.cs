@@ -32,7 +32,7 @@ namespace DevX85
 				// Reads rows from the bottom up while keeping left-to-right order: with width 4
 				// and height 3, i=0 maps to 8 and i=5 to 5.
 				int z=((s.height-i/s.width-1)*s.width)+(i%s.width);
-				sb.AppendFormat("0{0:X2}H,0{1:X2}H",(mask[z]|(s.mode==0?0xc0:0)),data[z]);
+				sb.AppendFormat("0{0:X2}H,0{1:X2}H",(mask[z]|(s.mode==Sprite.MODE6?0xc0:0)),data[z]);
 				nb++;
 				if (nb<linecount && i<data.Length-1) sb.Append(",");
 				else nb=0;

@@ -32,7 +32,7 @@ namespace DevX85
 				if (nb==0) {sb.AppendLine();sb.Append(" db ");}
 				// Each pixel gives a mask,data pair. In mode 0 the top two mask bits are forced
 				// on, since only six bits per byte carry pixels.
-				sb.AppendFormat("0{0:X2}H,0{1:X2}H",(mask[i]|(s.mode==0?0xc0:0)),data[i]);
+				sb.AppendFormat("0{0:X2}H,0{1:X2}H",(mask[i]|(s.mode==Sprite.MODE6?0xc0:0)),data[i]);
 				nb++;
 				if (nb<linecount && i<data.Length-1) sb.Append(",");
 				else nb=0;

@@ -34,7 +34,7 @@ namespace DevX85
 			for (int i=0; i<data.Length; i++)
 			{
 				if (nb==0) {sb.AppendLine();sb.Append(" db ");sb2.AppendLine();sb2.Append(" db ");}
-				sb.AppendFormat("0{0:X2}H",(mask[i]|(s.mode==0?0xc0:0)));
+				sb.AppendFormat("0{0:X2}H",(mask[i]|(s.mode==Sprite.MODE6?0xc0:0)));
 				sb2.AppendFormat("0{0:X2}H",data[i]);
 				nb++;
 				if (nb<linecount && i<data.Length-1) {sb.Append(",");sb2.Append(",");}

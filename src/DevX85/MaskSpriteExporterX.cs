@@ -35,7 +35,7 @@ namespace DevX85
 				// same index so mask and data stay aligned.
 				int xx = (i%sprite.width) + ((sprite.height-1-(i/sprite.width))*sprite.width);
 				
-				sb.AppendFormat("0{0:X2}H",(mask[xx]|(s.mode==0?0xc0:0)));
+				sb.AppendFormat("0{0:X2}H",(mask[xx]|(s.mode==Sprite.MODE6?0xc0:0)));
 				sb2.AppendFormat("0{0:X2}H",data[xx]);
 				nb++;
 				if (nb<linecount && i<data.Length-1) {sb.Append(",");sb2.Append(",");}

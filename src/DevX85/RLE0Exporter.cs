@@ -168,7 +168,7 @@ namespace DevX85
 		/// </summary>
 		public override string export(Sprite sprite)
 		{
-			if (sprite.mode == 1) return export8(sprite);
+			if (sprite.mode == Sprite.MODE8) return export8(sprite);
 			s = sprite;
 			StringBuilder sb=new StringBuilder("");
 			exLabel(sb);
