@@ -152,8 +152,8 @@ namespace DevX85
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			Brush xx = new SolidBrush(BackColor);
-			e.Graphics.FillRectangle(xx, ClientRectangle);
+			Brush back = new SolidBrush(BackColor);
+			e.Graphics.FillRectangle(back, ClientRectangle);
 
 			int visibleOffsetTop = -verticalOffset;
 			for (int i = 0; i < spriteList.Count; i++)
@@ -172,7 +172,7 @@ namespace DevX85
 				if (visibleOffsetTop > Height)
 					break;
 			}
-			xx.Dispose();
+			back.Dispose();
 		}
 
 		/// <summary>
