@@ -189,24 +189,24 @@ namespace DevX85
         if (Globals.project.Gitted)
         {
           gitNode = new TreeNode("Git");
-          gitNode.ImageIndex = 6;
-          gitNode.StateImageIndex = 6;
-          gitNode.SelectedImageIndex = 6;
+          gitNode.ImageIndex = Globals.IMAGE_GIT;
+          gitNode.StateImageIndex = Globals.IMAGE_GIT;
+          gitNode.SelectedImageIndex = Globals.IMAGE_GIT;
 
           rootNode.Nodes.Add(gitNode);
 
         }
 
         setNode = new TreeNode("Nastavení");
-        setNode.ImageIndex = 1;
-        setNode.StateImageIndex = 1;
-        setNode.SelectedImageIndex = 1;
+        setNode.ImageIndex = Globals.IMAGE_SETUP;
+        setNode.StateImageIndex = Globals.IMAGE_SETUP;
+        setNode.SelectedImageIndex = Globals.IMAGE_SETUP;
         rootNode.Nodes.Add(setNode);
 
         srcNode = new TreeNode("src");
-        srcNode.ImageIndex = 2;
-        srcNode.StateImageIndex = 2;
-        srcNode.SelectedImageIndex = 2;
+        srcNode.ImageIndex = Globals.IMAGE_FOLDER;
+        srcNode.StateImageIndex = Globals.IMAGE_FOLDER;
+        srcNode.SelectedImageIndex = Globals.IMAGE_FOLDER;
         rootNode.Nodes.Add(srcNode);
 
         foreach (string filename in Directory.EnumerateFiles(Globals.project.SourcePath))
