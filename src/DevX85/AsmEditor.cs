@@ -62,7 +62,7 @@ namespace DevX85
             base.Changed = false;
 
             // While a debugger session exists, newly loaded files open read-only.
-            fctb.ReadOnly = Globals.debugger != null ? true : false;
+            fctb.ReadOnly = Globals.debugger != null;
         }
 
         public override void SaveData()
@@ -125,7 +125,7 @@ namespace DevX85
 
         private void AsmEditor_FontChanged(object sender, EventArgs e)
         {
-            fctb.Font = fctb.Font = new Font(Properties.Settings.Default.FontName, Properties.Settings.Default.FontSize, FontStyle.Bold);
+            fctb.Font = new Font(Properties.Settings.Default.FontName, Properties.Settings.Default.FontSize, FontStyle.Bold);
         }
 
         override public void setTheme(Theme t)

@@ -35,7 +35,7 @@ namespace DevX85
             {
                 // version stays -1 unless the device answers with a known identity.
                 version = -1;
-                sp.PortName=Convert.ToString(PortName);
+                sp.PortName=PortName;
                 sp.BaudRate = Globals.project.Baudrate;
                 // The short 100 ms timeout makes a port with no device fail quickly with a
                 // TimeoutException, which lands in the catch.
