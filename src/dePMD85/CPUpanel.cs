@@ -183,10 +183,9 @@ namespace dePMD85 {
         }
 
         void updateTick() {
-            uint offsetTotalCyles = debugger.options.cycles;
             // offsetT is set when the elapsed label is clicked. The unsigned subtraction still
             // gives the right count after the cycle counter wraps past uint.MaxValue.
-            uint total = offsetTotalCyles - offsetT;
+            uint total = debugger.options.cycles - offsetT;
             labelElapsed.Text = string.Format("ΔT: {0} ({1}) | T: {2} ({3})", d.elapsedCycles, cyclesToTime(d.elapsedCycles), total, cyclesToTime(total));
         }
 
@@ -317,7 +316,7 @@ namespace dePMD85 {
                 e.Graphics.FillRectangle(address == d.cpu.PC ? redBrush : bgBrush, e.Bounds);
                 // Rows before PC are dim, ROM rows at or after PC use the ROM color, and all other
                 // rows are bright.
-                e.Graphics.DrawString(text, lbAsm.Font, address < d.cpu.PC || address >= d.cpu.PC && d.isRom(address) ? address < d.cpu.PC ? darkBrush : romBrush : lightBrush, 1 * 16, e.Index * lbAsm.ItemHeight);
+                e.Graphics.DrawString(text, lbAsm.Font, address < d.cpu.PC || address >= d.cpu.PC && d.isRom(address) ? address < d.cpu.PC ? darkBrush : romBrush : lightBrush, 16, e.Index * lbAsm.ItemHeight);
                 // Red marks this panel's own breakpoints; gray marks those held only by the
                 // debugger.
                 if (breakPoints[address & 0xffff]) {
