@@ -146,8 +146,10 @@ namespace DevX85 {
                     }
                 }
             } catch (Exception ex) {
-                // A new file is empty and loads as no sprites, without a message.
-                if (new FileInfo(this.FileName).Length > 0)
+                // A new file is empty and loads as no sprites, without a message. A missing file
+                // is reported like any other load error.
+                FileInfo file = new FileInfo(this.FileName);
+                if (!file.Exists || file.Length > 0)
                     MessageBox.Show("Soubor " + Path.GetFileName(this.FileName) + " nelze celý načíst: " + ex.Message, "Chyba");
             }
 
